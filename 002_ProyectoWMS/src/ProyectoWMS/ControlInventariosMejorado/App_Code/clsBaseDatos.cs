@@ -1,0 +1,430 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Data.Odbc;
+using MySql.Data;
+using MySql.Data.MySqlClient;
+using System.Data.SqlClient;
+using System.Data.OleDb;
+using System.Data.Common;
+
+/// <summary>
+/// Public Class para la interaccion completa de base de datos.
+/// Almacen clave, variables, y cadenas de texto, operaciones de creacion y actualizacion
+/// de datos en las diferentes modalidades. 
+/// </summary>
+public class clsBaseDatos
+{
+    //Declaracion de conexiones a diferentes bases de datos
+    static DbConnection conexionMySQL = new OdbcConnection();
+    static MySqlConnection cxnMySQL = new MySqlConnection();
+    static SqlConnection conexionMSSQL = new SqlConnection();
+    //Guardara la cadena de conexion a la base de datos
+    public static string cxnBD = "";
+
+    private string sNombreBD;
+
+    //Mensaje de la excepcion
+    internal string mensaje;
+
+    /// <summary>
+    /// Constructor de la conexion a base de datos
+    /// busca la clave DataBaseType en el web.config, verifica el tipo de base
+    /// (mysql, mssql)
+    /// 
+    /// utiliza este codigo para abrir la conexion entre base de datos y aplicacion
+    /// connStringMySQL
+    /// connStringMSSQL
+    /// </summary>
+    public clsBaseDatos()
+    {
+        switch (System.Configuration.ConfigurationSettings.AppSettings["DataBaseType"].ToString())
+        {
+            case "MySQL":
+                cxnBD = System.Configuration.ConfigurationSettings.AppSettings["connStringMySQL"].ToString();
+                if (cxnBD.Substring(0, 3).ToUpper() == "DSN")
+                {
+                    conexionMySQL.ConnectionString =
+                    System.Configuration.ConfigurationSettings.AppSettings["connStringMySQL"].ToString();
+                }
+                else
+                {
+                    cxnMySQL.ConnectionString =
+                    System.Configuration.ConfigurationSettings.AppSettings["connStringMySQL"].ToString();
+
+                }
+                
+                break;
+            case "MSSQL":
+                conexionMSSQL.ConnectionString =
+                    System.Configuration.ConfigurationSettings.AppSettings["connStringMSSQL"].ToString();
+                cxnBD = conexionMSSQL.ConnectionString;
+                break;
+        }
+    }
+
+    public void ConexionBD(string conexion)
+    {
+        string conexstr = conexion;
+        conexionMySQL = null;
+        DbProviderFactory fabrica = null;
+        fabrica = DbProviderFactories.GetFactory("System.Data.Odbc");
+        conexionMySQL = fabrica.CreateConnection();
+        conexionMySQL.ConnectionString = conexstr;
+        try
+        {
+            conexionMySQL.Open();
+            sNombreBD = conexionMySQL.Database.ToString();
+            conexionMySQL.Close();
+        }
+        catch (Exception ex)
+        {
+            conexionMySQL.Close();
+
+        }
+    }
+    /// <summary>
+    /// Test Para verificar la conexion
+    /// </summary>
+    /// <returns>S= Satisfactorio
+    /// N = Fallo en la conecion</returns>
+    public string TestConexion()
+    {
+        try
+        {
+            abreConexion();
+            cerrarConexion();
+        }
+        catch (Exception ex)
+        {
+            return "N";
+        }
+        return "S";
+    }
+    /// <summary>
+    /// Abre la conexion principal
+    /// </summary>
+    private void abreConexion()
+    {
+        switch (System.Configuration.ConfigurationSettings.AppSettings["DataBaseType"].ToString())
+        {
+            case "MySQL":
+                conexionMySQL.Open();
+                while (conexionMySQL.State != ConnectionState.Open)
+                {
+                    System.Threading.Thread.Sleep(500);
+                }
+                break;
+            case "MSSQL":
+                conexionMSSQL.Open();
+                while (conexionMSSQL.State != ConnectionState.Open)
+                {
+                    System.Threading.Thread.Sleep(500);
+                }
+                break;
+        }
+    }
+    /// <summary>
+    /// Cierra la conexion principal
+    /// </summary>
+    private void cerrarConexion()
+    {
+        switch (System.Configuration.ConfigurationSettings.AppSettings["DataBaseType"].ToString())
+        {
+            case "MySQL":
+                conexionMySQL.Close();
+                while (conexionMySQL.State != ConnectionState.Closed)
+                {
+                    System.Threading.Thread.Sleep(500);
+                }
+                break;
+            case "MSSQL":
+                conexionMSSQL.Close();
+                while (conexionMSSQL.State != ConnectionState.Closed)
+                {
+                    System.Threading.Thread.Sleep(500);
+                }
+                break;
+        }
+    }
+
+    //***********************************************************************************
+    public bool ejecuta(string cadena)
+    {
+        mensaje = cadena;
+        bool resultado = false;
+        if (cadena.Length > 0)
+        {
+            if (cxnBD.Substring(0, 4) == "Data")
+            {
+               resultado = Guarda(cadena);
+            }
+            else
+            {
+                DbCommand cmd = null;
+
+                switch (System.Configuration.ConfigurationSettings.AppSettings["DataBaseType"].ToString())
+                {
+                    case "MySQL":
+                        cmd = conexionMySQL.CreateCommand();
+                        break;
+                    case "MSSQL":
+                        cmd = conexionMSSQL.CreateCommand();
+                        break;
+                }
+
+                cmd.CommandText = cadena;
+                try
+                {
+                    abreConexion();
+                    cmd.ExecuteNonQuery();
+                    resultado = true;
+
+                }//FIN try
+
+                catch (Exception ex)
+                {
+                    mensaje = ex.Message + " --- " + ex.InnerException + " --- " + cadena;
+                    resultado = false;
+                }
+                finally
+                {
+                    cerrarConexion();
+                }
+            }//FIN if
+
+        }//FIN if
+        return resultado;
+    }//FIN ejecuta
+    //************************************************************************************
+    public DataTable datatableBD(string sentencia)
+    {
+        DataTable lector;
+        if (cxnBD.Substring(0, 4) == "Data")
+        {
+            lector = DatosDataTableMysql(sentencia);
+        }
+        else
+        {
+            mensaje = sentencia;
+
+            DbDataAdapter dataAdapter;
+            DbProviderFactory fabrica = null;
+            string cadenaConexion = "System.Data.";
+            switch (System.Configuration.ConfigurationSettings.AppSettings["DataBaseType"].ToString())
+            {
+                case "MySQL":
+                    cadenaConexion = cadenaConexion + "Odbc";
+                    break;
+                case "MSSQL":
+                    cadenaConexion = cadenaConexion + "SqlClient";
+                    break;
+            }
+            fabrica = DbProviderFactories.GetFactory(cadenaConexion);
+            DbCommand cmd = null;
+            cmd = fabrica.CreateCommand();
+
+            cmd.CommandText = sentencia;
+
+            switch (System.Configuration.ConfigurationSettings.AppSettings["DataBaseType"].ToString())
+            {
+                case "MySQL":
+                    cmd.Connection = conexionMySQL;
+                    break;
+                case "MSSQL":
+                    cmd.Connection = conexionMSSQL;
+                    break;
+
+            }
+
+            dataAdapter = fabrica.CreateDataAdapter();
+            dataAdapter.SelectCommand = cmd;
+            lector = new DataTable();
+            dataAdapter.Fill(lector);
+        }
+        return lector;
+    }
+    //************************************************************************************
+    public string stringValor(string sentencia)
+    {
+        string resultado = "";
+        if (cxnBD.Substring(0, 4) == "Data")
+        {
+            resultado = stringMy(sentencia);
+        }
+        else
+        {
+            mensaje = sentencia;
+
+            DbCommand cmd = null;
+
+            switch (System.Configuration.ConfigurationSettings.AppSettings["DataBaseType"].ToString())
+            {
+                case "MySQL":
+                    cmd = conexionMySQL.CreateCommand();
+                    break;
+                case "MSSQL":
+                    cmd = conexionMSSQL.CreateCommand();
+                    break;
+            }
+
+            cmd.CommandText = sentencia;
+
+            DbDataReader lector;
+
+            try
+            {
+                abreConexion();
+                lector = cmd.ExecuteReader();
+                while (lector.Read())
+                {
+                    resultado = lector.GetValue(0).ToString();
+                }
+
+            }//FIN try
+            catch (Exception exc)
+            {
+                resultado = "";
+            }
+            finally
+            {
+                cerrarConexion();
+            }
+
+        }//FIN if
+
+
+        return resultado;
+    }//FIN stringValor
+
+    //***********************************************************************************
+
+    //***********************************************************************************
+    private DataTable DatosDataTableMysql(string sentencia)
+    {
+        DataTable dts = new DataTable();
+        try
+        {
+            using (MySqlConnection conn = new MySqlConnection(cxnMySQL.ConnectionString))
+            {
+                if (conn.State == ConnectionState.Closed)
+                {
+                    conn.Open();
+                    while (conn.State != ConnectionState.Open)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                    }
+                }
+                MySqlCommand cmd = new MySqlCommand(sentencia, conn);
+                cmd.CommandType = CommandType.Text;
+                cmd.CommandTimeout = 0;
+
+                MySqlDataReader dr = cmd.ExecuteReader();
+
+                dts.Load(dr);
+
+                if (conn.State == ConnectionState.Open)
+                {
+                    conn.Close();
+                    while (conn.State != ConnectionState.Closed)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                    }
+                }
+
+
+                conn.Dispose();
+            }
+        }
+        catch (Exception ex)
+        {
+        }
+        return (dts);
+    }
+    //***********************************************************************************
+    private string stringMy(string sentencia)
+    {
+
+        string lector = "";
+        try
+        {
+            using (MySqlConnection conn = new MySqlConnection(cxnMySQL.ConnectionString))
+            {
+                if (conn.State == ConnectionState.Closed)
+                {
+                    conn.Open();
+                    while (conn.State != ConnectionState.Open)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                    }
+                }
+                MySqlCommand cmd = new MySqlCommand(sentencia, conn);
+                cmd.CommandType = CommandType.Text;
+                cmd.CommandTimeout = 0;
+
+                MySqlDataReader dr = cmd.ExecuteReader();
+                while (dr.Read())
+                {
+                    lector=dr.GetValue(0).ToString();
+                }
+                if (conn.State == ConnectionState.Open)
+                {
+                    conn.Close();
+                    while (conn.State != ConnectionState.Closed)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                    }
+                }
+
+
+                conn.Dispose();
+            }
+        }
+        catch (Exception ex)
+        {
+        }
+        return (lector);
+    }
+    //***********************************************************************************
+    private bool Guarda(string sentencia)
+    {
+        bool resul = false;
+        try
+        {
+            using (MySqlConnection conn = new MySqlConnection(cxnMySQL.ConnectionString))
+            {
+                if (conn.State == ConnectionState.Closed)
+                {
+                    conn.Open();
+                    while (conn.State != ConnectionState.Open)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                    }
+                }
+                MySqlCommand cmd = new MySqlCommand(sentencia, conn);
+                cmd.CommandType = CommandType.Text;
+
+                MySqlDataReader dr = cmd.ExecuteReader();
+                if (conn.State == ConnectionState.Open)
+                {
+                    conn.Close();
+                    while (conn.State != ConnectionState.Closed)
+                    {
+                        System.Threading.Thread.Sleep(500);
+                    }
+                }
+                MySqlConnection.ClearPool(conn);
+            }
+
+            resul = true;
+        }
+        catch (Exception ex)
+        {
+            mensaje = ex.Message + " --- " + ex.InnerException + " --- " + sentencia;
+            resul = false;
+
+        }
+        return (resul);
+
+    }
+}//FIN clsbDatos
