@@ -284,6 +284,7 @@ public class RecepcionOC : IRecepcionOC
                     foreach (DataRow drEnc in dtPreviosEnc.Rows)
                     {
                         string iFolio = drEnc["FOLIO"].ToString();
+                        Lista.Add(item: new clsProveedores.clsListaOC { FOLIODEPREVIO = iFolio });
                     }                
             }
             else
@@ -1266,6 +1267,7 @@ public class RecepcionOC : IRecepcionOC
                 {
                     decimal cantPrevronca = Convert.ToDecimal(drLinea["CANT_PREV"].ToString()) - Convert.ToDecimal(articulos.CANT_PREV);
                     sQuery = "UPDATE tblPrevioCompraRen SET CANT_PREV = " + cantPrevronca + " WHERE FOLIO = '" + articulos.FOLIO + "' AND  COD1_ART = '" + articulos.COD1_ART + "'";
+                    db.ejecuta(sQuery);
                 }
             }
         }
@@ -1562,7 +1564,7 @@ public class RecepcionOC : IRecepcionOC
     private string GenerarPrevioDeRecepcion_ObtieneFolio(string sOC, string sProv, string sAlm)
     {
         clsBaseDatos db = new clsBaseDatos();
-        string Query = "SELECT FOLIO FROM tblPrevioCompraEnc ";
+        string Query = "SELECT FOLIO FROM tblPrevioCompraEnc WHERE REF_OC = '" + sOC + "' AND COD_PROV = '" + sProv + "' AND COD_ALM = '" + sAlm + "';";
         DataTable drUsuario = db.datatableBD(Query);
         if (!drUsuario.Rows.Count.Equals(0))
         {
