@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Linq;
 using System.ServiceModel;
@@ -81,6 +82,9 @@ public class RecepcionOCTests
         JObject ninguno = JObject.Parse(servicio.BuscarProveedores("Zapatos"));
         Assert.Equal(1, (int)ninguno["Estatus"]);
         Assert.Empty(ninguno["Lista"]);
+
+        Sql("INSERT INTO tblCatProveedor VALUES ('P2','Papeleria D''Alba',1,1,0)");
+        Assert.Equal("P2", (string)JObject.Parse(servicio.BuscarProveedores("D'Alba"))["Lista"].Single()["COD_PROV"]);
     }
 
     [Fact]
@@ -157,6 +161,11 @@ public class RecepcionOCTests
 
         Assert.Equal(0, (int)respuesta["Estatus"]);
         Assert.Equal("CJA 2.000", CantidadEnPrevio("F1"));
+
+        Sql("INSERT INTO tblOComRen VALUES ('OC1','A2','PZA',5,5,5)");
+        Previo("F2", "OC1", 11);
+        servicio.AgregaArt("{FOLIO:'F2',COD1_ART:'A1',UND_PREV:'CJA',CANT_PREV:'1',COSTO_PREV:'120'}");
+        Assert.Equal("CJA 1.000", CantidadEnPrevio("F2"));
     }
 
     [Fact]
@@ -166,6 +175,8 @@ public class RecepcionOCTests
 
         Assert.Equal("11", Valor("SELECT ESTATUS FROM tblPrevioCompraEnc WHERE FOLIO = '" + folio + "' AND REF_OC = 'OC1'"));
         Assert.Equal("CJA 1.000", CantidadEnPrevio(folio));
+        TimeSpan horaIni = TimeSpan.Parse(Valor("SELECT HORA_INI FROM tblPrevioCompraEnc WHERE FOLIO = '" + folio + "'"));
+        Assert.InRange((DateTime.Now.TimeOfDay - horaIni).TotalMinutes, -1, 1);
     }
 
     [Fact]
@@ -176,6 +187,14 @@ public class RecepcionOCTests
 
         Sql("UPDATE tblFolioGralesCom SET AGOTADO = 1, FOL_EXTRA = '0000000500' WHERE COD_FOL = 'PREV'");
         Assert.Equal("S01PREV0000000500", PrimerArt());
+    }
+
+    [Fact]
+    public void Folios_DosHHALaVezNoRepitenFolio()
+    {
+        string[] folios = Enumerable.Range(0, 8).AsParallel().WithDegreeOfParallelism(8).Select(i => PrimerArt()).ToArray();
+
+        Assert.Equal(8, folios.Distinct().Count());
     }
 
     [Fact]
@@ -229,6 +248,10 @@ public class RecepcionOCTests
         Assert.Equal("OC1,OC2", Valor("SELECT GROUP_CONCAT(REF_OC ORDER BY REF_OC) FROM tblPrevioCompraEnc"));
         Assert.Equal("Juan Perez 7", Valor("SELECT CONCAT(USU_HH, ' ', ESTATUS) FROM tblPrevioCompraEnc WHERE REF_OC = 'OC2'"));
         Assert.Equal("CJA 3.000", Valor("SELECT CONCAT(UND_OC, ' ', CANT_OC) FROM tblPrevioCompraRen"));
+
+        Sql("INSERT INTO tblOComRen VALUES ('OC3','A1','CJA',1,1,120),('OC3','A1','CJA',2,2,120)");
+        Assert.True(servicio.GenerarPrevioDeRecepcion("OC3", "P1", "ALM1", "U1", "H1"));
+        Assert.Equal("CJA 3.000", Valor("SELECT GROUP_CONCAT(UND_OC, ' ', CANT_OC) FROM tblPrevioCompraRen INNER JOIN tblPrevioCompraEnc ON tblPrevioCompraRen.FOLIO = tblPrevioCompraEnc.FOLIO WHERE REF_OC = 'OC3'"));
     }
 
     [Fact]
@@ -338,7 +361,9 @@ public class RecepcionOCTests
         db.ConexionBD("Driver=MariaDB Unicode;Server=127.0.0.1;Port=3306;Database=recepcionoc_test;User=recepcionoc;Password=recepcionoc;");
         Assert.Equal("S", db.TestConexion());
 
-        db.ConexionBD("Driver=MariaDB Unicode;Server=127.0.0.1;Port=3306;Database=recepcionoc_test;User=recepcionoc;Password=equivocada;");
-        Assert.Equal("N", db.TestConexion());
+        clsBaseDatos otra = new clsBaseDatos();
+        otra.ConexionBD("Driver=MariaDB Unicode;Server=127.0.0.1;Port=3306;Database=recepcionoc_test;User=recepcionoc;Password=equivocada;");
+        Assert.Equal("N", otra.TestConexion());
+        Assert.Equal("S", db.TestConexion());
     }
 }

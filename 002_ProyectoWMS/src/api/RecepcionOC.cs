@@ -6,6 +6,7 @@ using System;
 using System.Text;
 using System.Security.Cryptography;
 using System.IO;
+using System.Runtime.CompilerServices;
 
 public class RecepcionOC : IRecepcionOC
 {
@@ -26,17 +27,17 @@ public class RecepcionOC : IRecepcionOC
 
             if (!sFiltroProv.Equals(string.Empty))
             {
-                sQuery += "AND COD_PROV = '" + sFiltroProv + "';";
+                sQuery += "AND COD_PROV = @p0;";
             }
 
-            dtProv = db.datatableBD(sQuery);
+            dtProv = db.datatableBD(sQuery, sFiltroProv);
 
             if (dtProv.Rows.Count == 0)
             {
                 sQuery = "SELECT COD_PROV, NOM_PROV, NO_OC FROM tblCatProveedor WHERE COD_STS = 1 AND ES_ACREED = 0 ";
-                sQuery += "AND NOM_PROV LIKE '%" + sFiltroProv + "%';";
+                sQuery += "AND NOM_PROV LIKE @p0;";
 
-                dtProv = db.datatableBD(sQuery);
+                dtProv = db.datatableBD(sQuery, "%" + sFiltroProv + "%");
                 if (dtProv.Rows.Count == 0)
                 {
                     estatus = 1;
@@ -81,16 +82,16 @@ public class RecepcionOC : IRecepcionOC
         try
         {
             suplidor = JsonConvert.DeserializeObject<clsProveedores.clsProvedorPeticion>(Json);
-            string Query = "SELECT NOM_PROV, NO_OC FROM tblCatProveedor WHERE COD_PROV = '" + suplidor.COD_PROV + "' AND COD_STS  = 1 AND ES_ACREED = 0 ";
-            DataTable Proveedor = db.datatableBD(Query);
+            string Query = "SELECT NOM_PROV, NO_OC FROM tblCatProveedor WHERE COD_PROV = @p0 AND COD_STS  = 1 AND ES_ACREED = 0 ";
+            DataTable Proveedor = db.datatableBD(Query, suplidor.COD_PROV);
             if (Proveedor.Rows.Count > 0)
             {
                 //en caso de tener la recepcion sin Orden de compra
                 bool esComplemento = Convert.ToBoolean(Convert.ToInt32(Proveedor.Rows[0]["NO_OC"].ToString()));
                 respuesta.Complemento = false;
 
-                Query = "SELECT FOL_OCOM, FEC_OCOM FROM TblOComEnc WHERE COD_PROV = '" + suplidor.COD_PROV + "' AND COD_ESTATUS = 4;";
-                DataTable dtOc = db.datatableBD(Query);
+                Query = "SELECT FOL_OCOM, FEC_OCOM FROM TblOComEnc WHERE COD_PROV = @p0 AND COD_ESTATUS = 4;";
+                DataTable dtOc = db.datatableBD(Query, suplidor.COD_PROV);
 
                 if (dtOc.Rows.Count > 0)
                 {
@@ -98,8 +99,8 @@ public class RecepcionOC : IRecepcionOC
                     {
                         //agrega detalles de Ordenes de compra
                         List<clsProveedores.clsListaOCDetalle> ListaDetalles = new List<clsProveedores.clsListaOCDetalle>();
-                        Query = "SELECT a.CAN_ART, a.COD1_ART, a.COD_UND, b.DES1_ART, a.BACKORDER FROM tblOCOMRen as a INNER JOIN tblCatArticulos as b ON a.COD1_ART = b.COD1_ART WHERE FOL_OCOM = '" + dr["FOL_OCOM"].ToString() + "'";
-                        DataTable ArticulosOC = db.datatableBD(Query);
+                        Query = "SELECT a.CAN_ART, a.COD1_ART, a.COD_UND, b.DES1_ART, a.BACKORDER FROM tblOCOMRen as a INNER JOIN tblCatArticulos as b ON a.COD1_ART = b.COD1_ART WHERE FOL_OCOM = @p0";
+                        DataTable ArticulosOC = db.datatableBD(Query, dr["FOL_OCOM"].ToString());
 
                         foreach (DataRow drAO in ArticulosOC.Rows)
                         {
@@ -107,18 +108,18 @@ public class RecepcionOC : IRecepcionOC
                             decimal CantidadPreviEnUnidadInventario = 0;
 
                             //obtiene previos completados y obtiene sumatoria de cantidades de diferentes previos con el mismo articulo
-                            Query = "SELECT UND_PREV FROM tblPrevioCompraEnc as a INNER JOIN tblPrevioCompraRen as b ON a.FOLIO = b.FOLIO WHERE a.REF_OC = '" + dr["FOL_OCOM"].ToString() + "' AND a.ESTATUS = 8 AND b.COD1_ART = '" + drAO["COD1_ART"].ToString() + "' AND UND_PREV <> ''";
-                            string iUnidadPrevio = db.stringValor(Query);
+                            Query = "SELECT UND_PREV FROM tblPrevioCompraEnc as a INNER JOIN tblPrevioCompraRen as b ON a.FOLIO = b.FOLIO WHERE a.REF_OC = @p0 AND a.ESTATUS = 8 AND b.COD1_ART = @p1 AND UND_PREV <> ''";
+                            string iUnidadPrevio = db.stringValor(Query, dr["FOL_OCOM"].ToString(), drAO["COD1_ART"].ToString());
                             clsClases.clsUnidades unidad1 = new clsClases.clsUnidades();
-                            Query = "SELECT SUM(b.CANT_PREV) as CANT_PREV FROM tblPrevioCompraEnc as a INNER JOIN tblPrevioCompraRen as b ON a.FOLIO = b.FOLIO WHERE a.REF_OC = '" + dr["FOL_OCOM"].ToString() + "' AND a.ESTATUS = 8 AND b.COD1_ART = '" + drAO["COD1_ART"].ToString() + "'";
-                            string iCantidadPrevio = db.stringValor(Query);
+                            Query = "SELECT SUM(b.CANT_PREV) as CANT_PREV FROM tblPrevioCompraEnc as a INNER JOIN tblPrevioCompraRen as b ON a.FOLIO = b.FOLIO WHERE a.REF_OC = @p0 AND a.ESTATUS = 8 AND b.COD1_ART = @p1";
+                            string iCantidadPrevio = db.stringValor(Query, dr["FOL_OCOM"].ToString(), drAO["COD1_ART"].ToString());
 
                             if (iCantidadPrevio.Length > 0)
                             {
                                 //si encuentra cantidad de previos agrega detalle con articulo completo
                                 unidad1.cod_und = drAO["COD_UND"].ToString();
-                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = '" + drAO["COD_UND"].ToString() + "'; ");
-                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + drAO["COD1_ART"].ToString() + "' AND COD_UND = '" + drAO["COD_UND"].ToString() + "';");
+                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = @p0; ", drAO["COD_UND"].ToString());
+                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND COD_UND = @p1;", drAO["COD1_ART"].ToString(), drAO["COD_UND"].ToString());
 
                                 CantidadPreviEnUnidadInventario = Convert.ToDecimal(iCantidadPrevio);
                                 CanBack = funcionBackCorder(Convert.ToDecimal(drAO["BACKORDER"].ToString()), unidad1.cod_und, drAO["COD1_ART"].ToString(), iUnidadPrevio, Convert.ToDecimal(iCantidadPrevio));
@@ -133,12 +134,12 @@ public class RecepcionOC : IRecepcionOC
                             else
                             {
                                 unidad1.cod_und = drAO["COD_UND"].ToString();
-                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = '" + drAO["COD_UND"].ToString() + "'; ");
-                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + drAO["COD1_ART"].ToString() + "' AND COD_UND = '" + drAO["COD_UND"].ToString() + "';");
+                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = @p0; ", drAO["COD_UND"].ToString());
+                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND COD_UND = @p1;", drAO["COD1_ART"].ToString(), drAO["COD_UND"].ToString());
 
                                 CantidadPreviEnUnidadInventario = 0;
 
-                                decimal valor = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drAO["COD_UND"].ToString() + "' AND COD1_ART = '" + drAO["COD1_ART"].ToString() + "';"));
+                                decimal valor = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drAO["COD_UND"].ToString(), drAO["COD1_ART"].ToString()));
 
                                 CanBack = 1 * Convert.ToDecimal(drAO["CAN_ART"].ToString());
                                 CanBack = CanBack - CantidadPreviEnUnidadInventario;
@@ -152,8 +153,8 @@ public class RecepcionOC : IRecepcionOC
                             }
                         }
 
-                        Query = "SELECT FOLIO FROM tblPrevioCompraEnc WHERE REF_OC = '" + dr["FOL_OCOM"].ToString() + "' AND COD_PROV = '" + suplidor.COD_PROV + "' AND COD_ALM = '" + suplidor.COD_ALM + "' AND ESTATUS = 11;";
-                        string iSFolio = db.stringValor(Query);
+                        Query = "SELECT FOLIO FROM tblPrevioCompraEnc WHERE REF_OC = @p0 AND COD_PROV = @p1 AND COD_ALM = @p2 AND ESTATUS = 11;";
+                        string iSFolio = db.stringValor(Query, dr["FOL_OCOM"].ToString(), suplidor.COD_PROV, suplidor.COD_ALM);
 
                         ListaOCOrginales.Add(item: new clsProveedores.clsListaOC
                         {
@@ -166,24 +167,24 @@ public class RecepcionOC : IRecepcionOC
                     if (esComplemento)
                     {
                         //agrega previos que no tienen Orden de compra
-                        Query = "SELECT * FROM tblPrevioCompraEnc WHERE ESTATUS = 11 AND REF_OC = '' AND COD_PROV='" + suplidor.COD_PROV + "';";
-                        DataTable dtPreviosEnc = db.datatableBD(Query);
+                        Query = "SELECT * FROM tblPrevioCompraEnc WHERE ESTATUS = 11 AND REF_OC = '' AND COD_PROV=@p0;";
+                        DataTable dtPreviosEnc = db.datatableBD(Query, suplidor.COD_PROV);
                         foreach (DataRow drEnc in dtPreviosEnc.Rows)
                         {
                             List<clsProveedores.clsListaOCDetalle> ListaDetalles = new List<clsProveedores.clsListaOCDetalle>();
 
-                            DataTable dtPreviosRen = db.datatableBD("SELECT * FROM tblPrevioCompraRen WHERE FOLIO = '" + drEnc["FOLIO"].ToString() + "';");
+                            DataTable dtPreviosRen = db.datatableBD("SELECT * FROM tblPrevioCompraRen WHERE FOLIO = @p0;", drEnc["FOLIO"].ToString());
                             foreach (DataRow drRen in dtPreviosRen.Rows)
                             {
                                 clsClases.clsUnidades unidad1 = new clsClases.clsUnidades();
                                 unidad1.cod_und = drRen["UND_PREV"].ToString();
-                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = '" + drRen["UND_PREV"].ToString() + "'; ");
-                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "' AND COD_UND = '" + drRen["UND_PREV"].ToString() + "';");
+                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = @p0; ", drRen["UND_PREV"].ToString());
+                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND COD_UND = @p1;", drRen["COD1_ART"].ToString(), drRen["UND_PREV"].ToString());
 
                                 ListaDetalles.Add(item: new clsProveedores.clsListaOCDetalle
                                 {
                                     COD1_ART = drRen["COD1_ART"].ToString(),
-                                    DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "';"),
+                                    DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0;", drRen["COD1_ART"].ToString()),
                                     CAN_ART = Convert.ToDecimal(drRen["CANT_PREV"].ToString()).ToString("N3"),
                                     UNIDAD = unidad1
                                 });
@@ -204,24 +205,24 @@ public class RecepcionOC : IRecepcionOC
                     if (esComplemento)
                     {
                         //envia listado de previos que no tienen OC asociado
-                        Query = "SELECT * FROM tblPrevioCompraEnc WHERE ESTATUS = 11 AND REF_OC = '' AND COD_PROV='" + suplidor.COD_PROV + "';";
-                        DataTable dtPreviosEnc = db.datatableBD(Query);
+                        Query = "SELECT * FROM tblPrevioCompraEnc WHERE ESTATUS = 11 AND REF_OC = '' AND COD_PROV=@p0;";
+                        DataTable dtPreviosEnc = db.datatableBD(Query, suplidor.COD_PROV);
                         foreach (DataRow drEnc in dtPreviosEnc.Rows)
                         {
                             List<clsProveedores.clsListaOCDetalle> ListaDetalles = new List<clsProveedores.clsListaOCDetalle>();
 
-                            DataTable dtPreviosRen = db.datatableBD("SELECT * FROM tblPrevioCompraRen WHERE FOLIO = '" + drEnc["FOLIO"].ToString() + "';");
+                            DataTable dtPreviosRen = db.datatableBD("SELECT * FROM tblPrevioCompraRen WHERE FOLIO = @p0;", drEnc["FOLIO"].ToString());
                             foreach (DataRow drRen in dtPreviosRen.Rows)
                             {
                                 clsClases.clsUnidades unidad1 = new clsClases.clsUnidades();
                                 unidad1.cod_und = drRen["UND_PREV"].ToString();
-                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = '" + drRen["UND_PREV"].ToString() + "'; ");
-                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "' AND COD_UND = '" + drRen["UND_PREV"].ToString() + "';");
+                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = @p0; ", drRen["UND_PREV"].ToString());
+                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND COD_UND = @p1;", drRen["COD1_ART"].ToString(), drRen["UND_PREV"].ToString());
 
                                 ListaDetalles.Add(item: new clsProveedores.clsListaOCDetalle
                                 {
                                     COD1_ART = drRen["COD1_ART"].ToString(),
-                                    DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "';"),
+                                    DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0;", drRen["COD1_ART"].ToString()),
                                     CAN_ART = Convert.ToDecimal(drRen["CANT_PREV"].ToString()).ToString("N3"),
                                     UNIDAD = unidad1
                                 });
@@ -274,13 +275,13 @@ public class RecepcionOC : IRecepcionOC
         try
         {
             suplidor = JsonConvert.DeserializeObject<clsProveedores.clsProvedorPeticion>(Json);
-            string Query = "SELECT NOM_PROV, NO_OC FROM tblCatProveedor WHERE COD_PROV = '" + suplidor.COD_PROV + "' AND COD_STS  = 1 AND ES_ACREED = 0 ";
-            DataTable Proveedor = db.datatableBD(Query);
+            string Query = "SELECT NOM_PROV, NO_OC FROM tblCatProveedor WHERE COD_PROV = @p0 AND COD_STS  = 1 AND ES_ACREED = 0 ";
+            DataTable Proveedor = db.datatableBD(Query, suplidor.COD_PROV);
             if (Proveedor.Rows.Count > 0)
             {                
                     //agrega previos que no tienen Orden de compra
-                    Query = "SELECT * FROM tblPrevioCompraEnc WHERE REF_OC = '' AND COD_PROV= '" + suplidor.COD_PROV + "' AND COD_ALM='" + suplidor.COD_ALM + "';";
-                    DataTable dtPreviosEnc = db.datatableBD(Query);
+                    Query = "SELECT * FROM tblPrevioCompraEnc WHERE REF_OC = '' AND COD_PROV= @p0 AND COD_ALM=@p1;";
+                    DataTable dtPreviosEnc = db.datatableBD(Query, suplidor.COD_PROV, suplidor.COD_ALM);
                     foreach (DataRow drEnc in dtPreviosEnc.Rows)
                     {
                         string iFolio = drEnc["FOLIO"].ToString();
@@ -325,15 +326,15 @@ public class RecepcionOC : IRecepcionOC
             ids = JsonConvert.DeserializeObject<clsClases.clsIdsPreviosExistnte>(Json);
 
             //primero revisa si hay previo con el mismo id
-            sQuery = "SELECT * FROM tblPrevioCompraEnc  WHERE REF_OC = '" + ids.OC + "' AND ESTATUS = 11 order by FOLIO;";
-            DataTable dtEnc = db.datatableBD(sQuery);
+            sQuery = "SELECT * FROM tblPrevioCompraEnc  WHERE REF_OC = @p0 AND ESTATUS = 11 order by FOLIO;";
+            DataTable dtEnc = db.datatableBD(sQuery, ids.OC);
 
             if (ids.OC != null && ids.OC.Length > 0)
             {
                 foreach (DataRow drEnc in dtEnc.Rows)
                 {
-                    sQuery = "SELECT * FROM tblPrevioCompraRen  WHERE FOLIO = '" + drEnc["FOLIO"].ToString() + "' order by FOLIO;";
-                    DataTable dtRen = db.datatableBD(sQuery);
+                    sQuery = "SELECT * FROM tblPrevioCompraRen  WHERE FOLIO = @p0 order by FOLIO;";
+                    DataTable dtRen = db.datatableBD(sQuery, drEnc["FOLIO"].ToString());
 
                     foreach (DataRow drRen in dtRen.Rows)
                     {
@@ -343,14 +344,14 @@ public class RecepcionOC : IRecepcionOC
                             if (drRen["UND_PREV"].ToString().Length > 0)
                             {
                                 unidad1.cod_und = drRen["UND_PREV"].ToString();
-                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = '" + drRen["UND_PREV"].ToString() + "'; ");
-                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "' AND COD_UND = '" + drRen["UND_PREV"].ToString() + "';");
+                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = @p0; ", drRen["UND_PREV"].ToString());
+                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND COD_UND = @p1;", drRen["COD1_ART"].ToString(), drRen["UND_PREV"].ToString());
                             }
                             else
                             {
                                 unidad1.cod_und = drRen["COD_UNDART"].ToString();
-                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = '" + drRen["COD_UNDART"].ToString() + "'; ");
-                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "' AND COD_UND = '" + drRen["COD_UNDART"].ToString() + "';");
+                                unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = @p0; ", drRen["COD_UNDART"].ToString());
+                                unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND COD_UND = @p1;", drRen["COD1_ART"].ToString(), drRen["COD_UNDART"].ToString());
                             }
 
                             if (drRen["UND_OC"].ToString().Length > 0)
@@ -367,7 +368,7 @@ public class RecepcionOC : IRecepcionOC
                                             LDetalle.Add(item: new clsProveedores.clsListaOCDetalle
                                             {
                                                 COD1_ART = drRen["COD1_ART"].ToString(),
-                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                                 CAN_ART = Convert.ToDecimal(drRen["CANT_PREV"].ToString()).ToString("N3"),
                                                 UNIDAD = unidad1
                                             });
@@ -380,7 +381,7 @@ public class RecepcionOC : IRecepcionOC
                                             LDetalle.Add(item: new clsProveedores.clsListaOCDetalle
                                             {
                                                 COD1_ART = drRen["COD1_ART"].ToString(),
-                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                                 CAN_ART = cantidadComOC.ToString("N3"),
                                                 UNIDAD = unidad1
                                             });
@@ -392,7 +393,7 @@ public class RecepcionOC : IRecepcionOC
                                             LDetalle2.Add(item: new clsProveedores.clsListaOCDetalle
                                             {
                                                 COD1_ART = drRen["COD1_ART"].ToString(),
-                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                                 CAN_ART = restoPreviKit.ToString("N3"),
                                                 UNIDAD = unidad1
                                             });
@@ -402,8 +403,8 @@ public class RecepcionOC : IRecepcionOC
                                 //si no se computan las cantidades para determinar el excedente que deben tener los detalles de HHT
                                 else
                                 {
-                                    decimal UndOc = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drRen["UND_OC"].ToString() + "' AND COD1_ART = '" + drRen["COD1_ART"].ToString() + "';"));
-                                    decimal CanOC = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drRen["UND_PREV"].ToString() + "' AND COD1_ART = '" + drRen["COD1_ART"].ToString() + "';"));
+                                    decimal UndOc = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drRen["UND_OC"].ToString(), drRen["COD1_ART"].ToString()));
+                                    decimal CanOC = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drRen["UND_PREV"].ToString(), drRen["COD1_ART"].ToString()));
 
                                     UndOc = Convert.ToDecimal(drRen["CANT_OC"].ToString()) * UndOc;
                                     restoPreviKit = Convert.ToDecimal(drRen["CANT_PREV"].ToString()) * CanOC;
@@ -415,7 +416,7 @@ public class RecepcionOC : IRecepcionOC
                                             LDetalle.Add(item: new clsProveedores.clsListaOCDetalle
                                             {
                                                 COD1_ART = drRen["COD1_ART"].ToString(),
-                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                                 CAN_ART = Convert.ToDecimal(drRen["CANT_PREV"].ToString()).ToString("N3"),
                                                 UNIDAD = unidad1
                                             });
@@ -423,7 +424,7 @@ public class RecepcionOC : IRecepcionOC
                                     }
                                     else
                                     {
-                                        decimal iEquivalenciaUnidadPrevio = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drRen["UND_PREV"].ToString() + "' AND COD1_ART = '" + drRen["COD1_ART"].ToString() + "';"));
+                                        decimal iEquivalenciaUnidadPrevio = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drRen["UND_PREV"].ToString(), drRen["COD1_ART"].ToString()));
                                         if (cantidadComOC != 0)
                                         {
                                             UndOc = UndOc / iEquivalenciaUnidadPrevio;
@@ -431,7 +432,7 @@ public class RecepcionOC : IRecepcionOC
                                             LDetalle.Add(item: new clsProveedores.clsListaOCDetalle
                                             {
                                                 COD1_ART = drRen["COD1_ART"].ToString(),
-                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                                 CAN_ART = UndOc.ToString("N3"),
                                                 UNIDAD = unidad1
                                             });
@@ -445,7 +446,7 @@ public class RecepcionOC : IRecepcionOC
                                             LDetalle2.Add(item: new clsProveedores.clsListaOCDetalle
                                             {
                                                 COD1_ART = drRen["COD1_ART"].ToString(),
-                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                                DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                                 CAN_ART = restoPreviKit.ToString("N3"),
                                                 UNIDAD = unidad1
                                             });
@@ -460,7 +461,7 @@ public class RecepcionOC : IRecepcionOC
                                     LDetalle2.Add(item: new clsProveedores.clsListaOCDetalle
                                     {
                                         COD1_ART = drRen["COD1_ART"].ToString(),
-                                        DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                        DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                         CAN_ART = Convert.ToDecimal(drRen["CANT_PREV"].ToString()).ToString("N3"),
                                         UNIDAD = unidad1
                                     });
@@ -472,8 +473,8 @@ public class RecepcionOC : IRecepcionOC
             }
             else
             {
-                sQuery = "SELECT * FROM tblPrevioCompraRen  WHERE FOLIO = '" + ids.Previo + "' order by FOLIO;";
-                DataTable dtRen = db.datatableBD(sQuery);
+                sQuery = "SELECT * FROM tblPrevioCompraRen  WHERE FOLIO = @p0 order by FOLIO;";
+                DataTable dtRen = db.datatableBD(sQuery, ids.Previo);
 
                 foreach (DataRow drRen in dtRen.Rows)
                 {
@@ -483,14 +484,14 @@ public class RecepcionOC : IRecepcionOC
                         if (drRen["UND_OC"].ToString().Length == 0)
                         {
                             unidad1.cod_und = drRen["UND_PREV"].ToString();
-                            unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = '" + drRen["UND_PREV"].ToString() + "'; ");
-                            unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "' AND COD_UND = '" + drRen["UND_PREV"].ToString() + "';");
+                            unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = @p0; ", drRen["UND_PREV"].ToString());
+                            unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND COD_UND = @p1;", drRen["COD1_ART"].ToString(), drRen["UND_PREV"].ToString());
                         }
                         else
                         {
                             unidad1.cod_und = drRen["UND_OC"].ToString();
-                            unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = '" + drRen["UND_OC"].ToString() + "'; ");
-                            unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "' AND COD_UND = '" + drRen["UND_OC"].ToString() + "';");
+                            unidad1.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = @p0; ", drRen["UND_OC"].ToString());
+                            unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND COD_UND = @p1;", drRen["COD1_ART"].ToString(), drRen["UND_OC"].ToString());
                         }
 
                         if (drRen["UND_OC"].ToString().Length > 0)
@@ -507,7 +508,7 @@ public class RecepcionOC : IRecepcionOC
                                         LDetalle.Add(item: new clsProveedores.clsListaOCDetalle
                                         {
                                             COD1_ART = drRen["COD1_ART"].ToString(),
-                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                             CAN_ART = Convert.ToDecimal(drRen["CANT_PREV"].ToString()).ToString("N3"),
                                             UNIDAD = unidad1
                                         });
@@ -520,7 +521,7 @@ public class RecepcionOC : IRecepcionOC
                                         LDetalle.Add(item: new clsProveedores.clsListaOCDetalle
                                         {
                                             COD1_ART = drRen["COD1_ART"].ToString(),
-                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                             CAN_ART = cantidadComOC.ToString("N3"),
                                             UNIDAD = unidad1
                                         });
@@ -532,7 +533,7 @@ public class RecepcionOC : IRecepcionOC
                                         LDetalle2.Add(item: new clsProveedores.clsListaOCDetalle
                                         {
                                             COD1_ART = drRen["COD1_ART"].ToString(),
-                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                             CAN_ART = restoPreviKit.ToString("N3"),
                                             UNIDAD = unidad1
                                         });
@@ -542,8 +543,8 @@ public class RecepcionOC : IRecepcionOC
                             //si no se computan las cantidades para determinar el excedente que deben tener los detalles de HHT
                             else
                             {
-                                decimal UndOc = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drRen["UND_OC"].ToString() + "' AND COD1_ART = '" + drRen["COD1_ART"].ToString() + "';"));
-                                decimal CanOC = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drRen["UND_PREV"].ToString() + "' AND COD1_ART = '" + drRen["COD1_ART"].ToString() + "';"));
+                                decimal UndOc = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drRen["UND_OC"].ToString(), drRen["COD1_ART"].ToString()));
+                                decimal CanOC = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drRen["UND_PREV"].ToString(), drRen["COD1_ART"].ToString()));
 
                                 UndOc = Convert.ToDecimal(drRen["CANT_OC"].ToString()) * UndOc;
                                 restoPreviKit = Convert.ToDecimal(drRen["CANT_PREV"].ToString()) * CanOC;
@@ -555,7 +556,7 @@ public class RecepcionOC : IRecepcionOC
                                         LDetalle.Add(item: new clsProveedores.clsListaOCDetalle
                                         {
                                             COD1_ART = drRen["COD1_ART"].ToString(),
-                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                             CAN_ART = Convert.ToDecimal(drRen["CANT_PREV"].ToString()).ToString("N3"),
                                             UNIDAD = unidad1
                                         });
@@ -563,7 +564,7 @@ public class RecepcionOC : IRecepcionOC
                                 }
                                 else
                                 {
-                                    decimal iEquivalenciaUnidadPrevio = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drRen["UND_PREV"].ToString() + "' AND COD1_ART = '" + drRen["COD1_ART"].ToString() + "';"));
+                                    decimal iEquivalenciaUnidadPrevio = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drRen["UND_PREV"].ToString(), drRen["COD1_ART"].ToString()));
                                     if (cantidadComOC != 0)
                                     {
                                         UndOc = UndOc / iEquivalenciaUnidadPrevio;
@@ -571,7 +572,7 @@ public class RecepcionOC : IRecepcionOC
                                         LDetalle.Add(item: new clsProveedores.clsListaOCDetalle
                                         {
                                             COD1_ART = drRen["COD1_ART"].ToString(),
-                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                             CAN_ART = UndOc.ToString("N3"),
                                             UNIDAD = unidad1
                                         });
@@ -585,7 +586,7 @@ public class RecepcionOC : IRecepcionOC
                                         LDetalle2.Add(item: new clsProveedores.clsListaOCDetalle
                                         {
                                             COD1_ART = drRen["COD1_ART"].ToString(),
-                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                            DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                             CAN_ART = restoPreviKit.ToString("N3"),
                                             UNIDAD = unidad1
                                         });
@@ -600,7 +601,7 @@ public class RecepcionOC : IRecepcionOC
                                 LDetalle2.Add(item: new clsProveedores.clsListaOCDetalle
                                 {
                                     COD1_ART = drRen["COD1_ART"].ToString(),
-                                    DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = '" + drRen["COD1_ART"].ToString() + "'"),
+                                    DES1_ART = db.stringValor("SELECT DES1_ART FROM tblCatArticulos WHERE COD1_ART = @p0", drRen["COD1_ART"].ToString()),
                                     CAN_ART = Convert.ToDecimal(drRen["CANT_PREV"].ToString()).ToString("N3"),
                                     UNIDAD = unidad1
                                 });
@@ -632,13 +633,14 @@ public class RecepcionOC : IRecepcionOC
         int estatus = 0;
         string mensaje = "";
         string sQuery = "";
+        object[] valores = null;
         string FOL_OCOM = "";
         clsBaseDatos db = new clsBaseDatos();
         articulos = JsonConvert.DeserializeObject<clsProveedores.clsAgregaArtPrevio>(Json);
 
-        FOL_OCOM = db.stringValor("SELECT REF_OC FROM tblPrevioCompraEnc WHERE FOLIO = '" + articulos.FOLIO + "'");
-        sQuery = "SELECT COD_UND, CAN_ART, COS_COM FROM tblOCOMRen WHERE FOL_OCOM = '" + FOL_OCOM + "';";
-        DataTable dtOC = db.datatableBD(sQuery);
+        FOL_OCOM = db.stringValor("SELECT REF_OC FROM tblPrevioCompraEnc WHERE FOLIO = @p0", articulos.FOLIO);
+        sQuery = "SELECT COD_UND, CAN_ART, COS_COM FROM tblOCOMRen WHERE FOL_OCOM = @p0 AND COD1_ART = @p1;";
+        DataTable dtOC = db.datatableBD(sQuery, FOL_OCOM, articulos.COD1_ART);
         string OCCOD_UND = "";
         string OCCAN_ART = "";
         string OCCOS_COM = "";
@@ -648,18 +650,18 @@ public class RecepcionOC : IRecepcionOC
             OCCAN_ART = dr["CAN_ART"].ToString();
             OCCOS_COM = dr["COS_COM"].ToString();
         }
-        sQuery = "SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + articulos.COD1_ART + "' AND EQV_UND = 1";
-        string sUndSet = db.stringValor(sQuery);
-        if (db.stringValor("SELECT COUNT(*) FROM tblPrevioCompraRen WHERE FOLIO='" + articulos.FOLIO + "' AND COD1_ART='" + articulos.COD1_ART + "';") == "0")
+        sQuery = "SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1";
+        string sUndSet = db.stringValor(sQuery, articulos.COD1_ART);
+        if (db.stringValor("SELECT COUNT(*) FROM tblPrevioCompraRen WHERE FOLIO=@p0 AND COD1_ART=@p1;", articulos.FOLIO, articulos.COD1_ART) == "0")
         {
-            if (db.stringValor("SELECT COUNT(*) FROM tblOCOMRen WHERE FOL_OCOM = '" + FOL_OCOM + "' AND COD1_ART = '" + articulos.COD1_ART + "'; ") != "0")
+            if (db.stringValor("SELECT COUNT(*) FROM tblOCOMRen WHERE FOL_OCOM = @p0 AND COD1_ART = @p1; ", FOL_OCOM, articulos.COD1_ART) != "0")
             {
                 string inUnidad = "";
                 string inCantidad = "";
                 if (OCCOD_UND != articulos.UND_PREV)
                 {
-                    decimal cantBase1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + OCCOD_UND + "' AND COD1_ART = '" + articulos.COD1_ART + "';"));
-                    decimal cantBase2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + articulos.UND_PREV + "' AND COD1_ART = '" + articulos.COD1_ART + "';"));
+                    decimal cantBase1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", OCCOD_UND, articulos.COD1_ART));
+                    decimal cantBase2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", articulos.UND_PREV, articulos.COD1_ART));
                     cantBase1 = Convert.ToDecimal(OCCAN_ART) * cantBase1;
                     cantBase2 = Convert.ToDecimal(articulos.CANT_PREV) * cantBase2;
                     if (cantBase2 > cantBase1)
@@ -679,18 +681,20 @@ public class RecepcionOC : IRecepcionOC
                     inCantidad = articulos.CANT_PREV;
                 }
                 sQuery = "INSERT INTO tblPrevioCompraRen (FOLIO, COD1_ART, COD_UNDART, UND_OC, CANT_OC, COSTO_OC, UND_PREV, CANT_PREV, COSTO_PREV) " +
-                                                 "VALUES ('" + articulos.FOLIO + "','" + articulos.COD1_ART + "','" + sUndSet + "','" + OCCOD_UND + "'," + OCCAN_ART + "," + OCCOS_COM + ",'" + inUnidad + "'," + inCantidad + "," + OCCOS_COM + ");";
+                                                 "VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8);";
+                valores = new object[] { articulos.FOLIO, articulos.COD1_ART, sUndSet, OCCOD_UND, OCCAN_ART, OCCOS_COM, inUnidad, inCantidad, OCCOS_COM };
             }
             else
             {
                 sQuery = "INSERT INTO tblPrevioCompraRen (FOLIO, COD1_ART, COD_UNDART, UND_OC, CANT_OC, COSTO_OC, UND_PREV, CANT_PREV, COSTO_PREV) " +
-                                                 "VALUES ('" + articulos.FOLIO + "','" + articulos.COD1_ART + "','" + sUndSet + "','',0.000,0.00,'" + articulos.UND_PREV + "'," + articulos.CANT_PREV + "," + articulos.COSTO_PREV + ");";
+                                                 "VALUES (@p0,@p1,@p2,'',0.000,0.00,@p3,@p4,@p5);";
+                valores = new object[] { articulos.FOLIO, articulos.COD1_ART, sUndSet, articulos.UND_PREV, articulos.CANT_PREV, articulos.COSTO_PREV };
             }
         }
         else
         {
-            sQuery = "SELECT * FROM tblPrevioCompraRen WHERE FOLIO='" + articulos.FOLIO + "' AND COD1_ART='" + articulos.COD1_ART + "';";
-            DataTable drSQD = db.datatableBD(sQuery);
+            sQuery = "SELECT * FROM tblPrevioCompraRen WHERE FOLIO=@p0 AND COD1_ART=@p1;";
+            DataTable drSQD = db.datatableBD(sQuery, articulos.FOLIO, articulos.COD1_ART);
             foreach (DataRow drSD in drSQD.Rows)
             {
                 if (drSD["UND_OC"].ToString().Length > 0)
@@ -698,19 +702,20 @@ public class RecepcionOC : IRecepcionOC
                     if (drSD["UND_PREV"].ToString() == articulos.UND_PREV)
                     {
                         String cantidad = (Convert.ToDecimal(drSD["CANT_PREV"].ToString()) + Convert.ToDecimal(articulos.CANT_PREV)).ToString();
-                        sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = '" + articulos.UND_PREV + "',  CANT_PREV = " + cantidad + ",  COSTO_PREV = COSTO_OC WHERE FOLIO='" + articulos.FOLIO + "' AND COD1_ART='" + articulos.COD1_ART + "';";
+                        sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = @p0,  CANT_PREV = @p1,  COSTO_PREV = COSTO_OC WHERE FOLIO=@p2 AND COD1_ART=@p3;";
+                        valores = new object[] { articulos.UND_PREV, cantidad, articulos.FOLIO, articulos.COD1_ART };
                     }
                     else
                     {
-                        decimal cantBase1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drSD["UND_OC"].ToString() + "' AND COD1_ART = '" + articulos.COD1_ART + "';"));
+                        decimal cantBase1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drSD["UND_OC"].ToString(), articulos.COD1_ART));
                         decimal cantBase2 = 0;
-                        decimal cantBase3 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + articulos.UND_PREV + "' AND COD1_ART = '" + articulos.COD1_ART + "';"));
+                        decimal cantBase3 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", articulos.UND_PREV, articulos.COD1_ART));
                         cantBase1 = Convert.ToDecimal(drSD["CANT_OC"].ToString()) * cantBase1;
                         cantBase3 = Convert.ToDecimal(articulos.CANT_PREV) * cantBase3;
 
                         if (drSD["UND_PREV"].ToString().Length > 0)
                         {
-                            cantBase2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drSD["UND_PREV"].ToString() + "' AND COD1_ART = '" + articulos.COD1_ART + "';"));
+                            cantBase2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drSD["UND_PREV"].ToString(), articulos.COD1_ART));
                             cantBase2 = Convert.ToDecimal(drSD["CANT_PREV"].ToString()) * cantBase2;
                         }
 
@@ -720,14 +725,14 @@ public class RecepcionOC : IRecepcionOC
                         if (cantBase3 + cantBase2 > cantBase1)
                         {
                             //buscar con setfull unidad
-                            SQuery_UndPREV = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + articulos.COD1_ART + "' AND EQV_UND = 1");
+                            SQuery_UndPREV = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1", articulos.COD1_ART);
                             SQuery_UndPREV = " UND_PREV = '" + SQuery_UndPREV + "', ";
                             decimal iCantPrev = cantBase3 + cantBase2;
                             SQuery_CantPrev = iCantPrev.ToString();
                         }
                         else if (drSD["UND_PREV"].ToString() != articulos.UND_PREV)
                         {
-                            SQuery_UndPREV = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + articulos.COD1_ART + "' AND EQV_UND = 1");
+                            SQuery_UndPREV = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1", articulos.COD1_ART);
                             SQuery_UndPREV = " UND_PREV = '" + SQuery_UndPREV + "', ";
                             decimal iCantPrev = cantBase3 + cantBase2;
                             SQuery_CantPrev = iCantPrev.ToString();
@@ -735,18 +740,19 @@ public class RecepcionOC : IRecepcionOC
                         else
                         {
                             decimal vara1 = cantBase3 + cantBase2;
-                            decimal vara2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drSD["UND_OC"].ToString() + "' AND COD1_ART = '" + articulos.COD1_ART + "';"));
+                            decimal vara2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drSD["UND_OC"].ToString(), articulos.COD1_ART));
                             decimal vara3 = vara1 / vara2;
                             SQuery_CantPrev = vara3.ToString();
                         }
-                        sQuery = "UPDATE tblPrevioCompraRen SET " + SQuery_UndPREV + " CANT_PREV = " + SQuery_CantPrev + ",  COSTO_PREV = COSTO_OC  WHERE FOLIO='" + articulos.FOLIO + "' AND COD1_ART='" + articulos.COD1_ART + "';";
+                        sQuery = "UPDATE tblPrevioCompraRen SET " + SQuery_UndPREV + " CANT_PREV = @p0,  COSTO_PREV = COSTO_OC  WHERE FOLIO=@p1 AND COD1_ART=@p2;";
+                        valores = new object[] { SQuery_CantPrev, articulos.FOLIO, articulos.COD1_ART };
                     }
                 }
                 else
                 {
                     //direccion de COS_PRO
                     string vaCosPreArt = "0.0";
-                    DataTable dtCosPreArt = db.datatableBD("SELECT COS_REP, COS_UCO, COS_PRO FROM tblUndCosPreARt WHERE COD_UND = '" + drSD["UND_PREV"].ToString() + "' AND COD1_ART = '" + articulos.COD1_ART + "';");
+                    DataTable dtCosPreArt = db.datatableBD("SELECT COS_REP, COS_UCO, COS_PRO FROM tblUndCosPreARt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drSD["UND_PREV"].ToString(), articulos.COD1_ART);
                     if (dtCosPreArt.Rows.Count > 0)
                     {
 
@@ -769,23 +775,25 @@ public class RecepcionOC : IRecepcionOC
                     {
                         decimal cantidad = Convert.ToDecimal(Convert.ToDecimal(drSD["CANT_PREV"].ToString()) + Convert.ToDecimal(articulos.CANT_PREV));
                         string iCant = cantidad.ToString();
-                        sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = '" + articulos.UND_PREV + "',  CANT_PREV = " + iCant + ",  COSTO_PREV = " + vaCosPreArt + "  WHERE FOLIO='" + articulos.FOLIO + "' AND COD1_ART='" + articulos.COD1_ART + "';";
+                        sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = @p0,  CANT_PREV = @p1,  COSTO_PREV = @p2  WHERE FOLIO=@p3 AND COD1_ART=@p4;";
+                        valores = new object[] { articulos.UND_PREV, iCant, vaCosPreArt, articulos.FOLIO, articulos.COD1_ART };
                     }
                     else
                     {
-                        decimal cantBase1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drSD["UND_PREV"].ToString() + "' AND COD1_ART = '" + articulos.COD1_ART + "';"));
-                        decimal cantBase3 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + articulos.UND_PREV + "' AND COD1_ART = '" + articulos.COD1_ART + "';"));
+                        decimal cantBase1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drSD["UND_PREV"].ToString(), articulos.COD1_ART));
+                        decimal cantBase3 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", articulos.UND_PREV, articulos.COD1_ART));
 
                         cantBase1 = Convert.ToDecimal(drSD["CANT_PREV"].ToString()) * cantBase1;
                         cantBase3 = Convert.ToDecimal(articulos.CANT_PREV) * cantBase3;
 
-                        string SQuery_UndPREV = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + articulos.COD1_ART + "' AND EQV_UND = 1");
-                        sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = '" + SQuery_UndPREV + "',  CANT_PREV = " + (cantBase1 + cantBase3) + ",  COSTO_PREV = " + vaCosPreArt + "  WHERE FOLIO='" + articulos.FOLIO + "' AND COD1_ART='" + articulos.COD1_ART + "';";
+                        string SQuery_UndPREV = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1", articulos.COD1_ART);
+                        sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = @p0,  CANT_PREV = @p1,  COSTO_PREV = @p2  WHERE FOLIO=@p3 AND COD1_ART=@p4;";
+                        valores = new object[] { SQuery_UndPREV, cantBase1 + cantBase3, vaCosPreArt, articulos.FOLIO, articulos.COD1_ART };
                     }
                 }
             }
         }
-        bool bEjecuta = db.ejecuta(sQuery);
+        bool bEjecuta = db.ejecuta(sQuery, valores);
         if (!bEjecuta)
         {
             estatus = 1;
@@ -804,34 +812,35 @@ public class RecepcionOC : IRecepcionOC
         string mensaje = "";
         int estatus = 0;
         string sQuery = "";
+        object[] valores = null;
         string Folio = "";
         clsBaseDatos db = new clsBaseDatos();
         try
         {
             artInicial = JsonConvert.DeserializeObject<clsProveedores.clsAgregaPrimerArt>(Json);
             Folio = GeneraFolioEnPrevioRecepcion();
-            sQuery = "INSERT INTO tblPrevioCompraEnc (FOLIO, REF_OC, ID_HH, COD_PROV, COD_ALM, FEC_PREV, FEC_REC, HORA_INI, HORA_FIN, ESTATUS, USU_HH, COD_USU, USU_FIN) VALUES ('" + Folio + "','" + artInicial.REF_DOC + "','" + artInicial.ID_HH + "','" + artInicial.COD_PROV + "','" + artInicial.COD_ALM + "','" + DateTime.Now.ToString("yyyy-MM-dd") + "','" + DateTime.Now.ToString("yyyy-MM-dd") + "','" + DateTime.Now.ToString("hh:mm:ss") + "','" + DateTime.Now.ToString("hh:mm:ss") + "',11,'" + artInicial.USU_HH + "','','');";
-            bool bEjecuta = db.ejecuta(sQuery);
+            sQuery = "INSERT INTO tblPrevioCompraEnc (FOLIO, REF_OC, ID_HH, COD_PROV, COD_ALM, FEC_PREV, FEC_REC, HORA_INI, HORA_FIN, ESTATUS, USU_HH, COD_USU, USU_FIN) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,11,@p9,'','');";
+            bool bEjecuta = db.ejecuta(sQuery, Folio, artInicial.REF_DOC, artInicial.ID_HH, artInicial.COD_PROV, artInicial.COD_ALM, DateTime.Now.ToString("yyyy-MM-dd"), DateTime.Now.ToString("yyyy-MM-dd"), DateTime.Now.ToString("HH:mm:ss"), DateTime.Now.ToString("HH:mm:ss"), artInicial.USU_HH);
             if (bEjecuta)
             {
-                    sQuery = "SELECT * FROM tblOCOMRen WHERE FOL_OCOM = '" + artInicial.REF_DOC + "'" ;
+                    sQuery = "SELECT * FROM tblOCOMRen WHERE FOL_OCOM = @p0";
 
-                    DataTable drArt = db.datatableBD(sQuery);
+                    DataTable drArt = db.datatableBD(sQuery, artInicial.REF_DOC);
 
                     foreach (DataRow dr in drArt.Rows)
                     {
-                        string QCODUND = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + dr["COD1_ART"].ToString() + "' AND EQV_UND = 1");
+                        string QCODUND = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1", dr["COD1_ART"].ToString());
                         sQuery = "INSERT INTO tblPrevioCompraRen (FOLIO, COD1_ART, COD_UNDART, UND_OC, CANT_OC, COSTO_OC, UND_PREV, CANT_PREV, COSTO_PREV) " +
-                                                        "VALUES ('" + Folio + "', '" + dr["COD1_ART"].ToString() + "', '" + QCODUND + "', '" + dr["COD_UND"].ToString() + "', " + dr["CAN_ART"].ToString() + ", " + dr["COS_COM"].ToString() + ", '', 0, 0);";
+                                                        "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, '', 0, 0);";
 
-                        db.ejecuta(sQuery);
+                        db.ejecuta(sQuery, Folio, dr["COD1_ART"].ToString(), QCODUND, dr["COD_UND"].ToString(), dr["CAN_ART"].ToString(), dr["COS_COM"].ToString());
                     }
 
                     //Buscamos los datos de OC y del articulo en específico para calcula las cantidades****************************
 
                     clsProveedores.clsAgregaArtPrevio art = artInicial.Articulo;
-                    sQuery = "SELECT COD_UND, CAN_ART, COS_COM FROM tblOCOMRen WHERE FOL_OCOM = '" + artInicial.REF_DOC + "';";
-                    DataTable dtOC = db.datatableBD(sQuery);
+                    sQuery = "SELECT COD_UND, CAN_ART, COS_COM FROM tblOCOMRen WHERE FOL_OCOM = @p0 AND COD1_ART = @p1;";
+                    DataTable dtOC = db.datatableBD(sQuery, artInicial.REF_DOC, art.COD1_ART);
                     string OCCOD_UND = "";
                     string OCCAN_ART = "";
                     string OCCOS_COM = "";
@@ -842,17 +851,17 @@ public class RecepcionOC : IRecepcionOC
                         OCCOS_COM = dr["COS_COM"].ToString();
                     }
 
-                    string sUnidadSet = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + art.COD1_ART + "' AND EQV_UND = 1");
+                    string sUnidadSet = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1", art.COD1_ART);
                 string inUnidad = "";
                 string inCantidad = "";
-                if (db.stringValor("SELECT COUNT(*) FROM tblPrevioCompraRen WHERE FOLIO='" + Folio + "' AND COD1_ART='" + art.COD1_ART + "' AND UND_PREV='';") == "0")
+                if (db.stringValor("SELECT COUNT(*) FROM tblPrevioCompraRen WHERE FOLIO=@p0 AND COD1_ART=@p1 AND UND_PREV='';", Folio, art.COD1_ART) == "0")
                 {
-                    if (db.stringValor("SELECT COUNT(*) FROM tblOCOMRen WHERE FOL_OCOM = '" + artInicial.REF_DOC + "' AND COD1_ART = '" + art.COD1_ART + "'; ") != "0")
+                    if (db.stringValor("SELECT COUNT(*) FROM tblOCOMRen WHERE FOL_OCOM = @p0 AND COD1_ART = @p1; ", artInicial.REF_DOC, art.COD1_ART) != "0")
                     {
                         if (OCCOD_UND != art.UND_PREV)
                         {
-                            decimal cantBase1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + OCCOD_UND + "' AND COD1_ART = '" + art.COD1_ART + "';"));
-                            decimal cantBase2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + art.UND_PREV + "' AND COD1_ART = '" + art.COD1_ART + "';"));
+                            decimal cantBase1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", OCCOD_UND, art.COD1_ART));
+                            decimal cantBase2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", art.UND_PREV, art.COD1_ART));
                             cantBase1 = Convert.ToDecimal(OCCAN_ART) * cantBase1;
                             cantBase2 = Convert.ToDecimal(art.CANT_PREV) * cantBase2;
                             if (cantBase2 > cantBase1)
@@ -873,23 +882,26 @@ public class RecepcionOC : IRecepcionOC
                         }
 
                         sQuery = "INSERT INTO tblPrevioCompraRen (FOLIO, COD1_ART, COD_UNDART, UND_OC, CANT_OC, COSTO_OC, UND_PREV, CANT_PREV, COSTO_PREV) " +
-                                                        "VALUES ('" + Folio + "','" + art.COD1_ART + "','" + sUnidadSet + "','" + OCCOD_UND + "'," + OCCAN_ART + "," + OCCOS_COM + ",'" + inUnidad + "'," + inCantidad + "," + art.COSTO_PREV + ");";
+                                                        "VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8);";
+                        valores = new object[] { Folio, art.COD1_ART, sUnidadSet, OCCOD_UND, OCCAN_ART, OCCOS_COM, inUnidad, inCantidad, art.COSTO_PREV };
                     }
                     else
                     {
                         sQuery = "INSERT INTO tblPrevioCompraRen (FOLIO, COD1_ART, COD_UNDART, UND_OC, CANT_OC, COSTO_OC, UND_PREV, CANT_PREV, COSTO_PREV) " +
-                                                        "VALUES ('" + Folio + "','" + art.COD1_ART + "','" + sUnidadSet + "','',0,0,'" + art.UND_PREV + "'," + art.CANT_PREV + "," + art.COSTO_PREV + ");";
+                                                        "VALUES (@p0,@p1,@p2,'',0,0,@p3,@p4,@p5);";
+                        valores = new object[] { Folio, art.COD1_ART, sUnidadSet, art.UND_PREV, art.CANT_PREV, art.COSTO_PREV };
                     }
                 }
                 else
                 {
                     inCantidad = art.CANT_PREV;
                     inUnidad = art.UND_PREV;
-                    sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = '" + inUnidad + "',  CANT_PREV = " + inCantidad + ",  COSTO_PREV = COSTO_OC WHERE FOLIO='" + Folio + "' AND COD1_ART='" + art.COD1_ART + "' AND UND_PREV=''";
+                    sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = @p0,  CANT_PREV = @p1,  COSTO_PREV = COSTO_OC WHERE FOLIO=@p2 AND COD1_ART=@p3 AND UND_PREV=''";
+                    valores = new object[] { inUnidad, inCantidad, Folio, art.COD1_ART };
                 }
 
 
-                bEjecuta = db.ejecuta(sQuery);
+                bEjecuta = db.ejecuta(sQuery, valores);
                 if (!bEjecuta)
                 {
                     estatus = 2;
@@ -940,8 +952,8 @@ public class RecepcionOC : IRecepcionOC
                 else
                 {
                     Folio = GeneraFolioEnPrevioRecepcion();
-                    sQuery = "INSERT INTO tblPrevioCompraEnc (FOLIO, REF_OC, ID_HH, COD_PROV, COD_ALM, FEC_PREV, FEC_REC, HORA_INI, HORA_FIN, ESTATUS, USU_HH, COD_USU, USU_FIN) VALUES ('" + Folio + "','" + artInicial.REF_DOC + "','" + artInicial.ID_HH + "','" + artInicial.COD_PROV + "','" + artInicial.COD_ALM + "','" + DateTime.Now.ToString("yyyy-MM-dd") + "','" + DateTime.Now.ToString("yyyy-MM-dd") + "','" + DateTime.Now.ToString("hh:mm:ss") + "','" + DateTime.Now.ToString("hh:mm:ss") + "',11,'" + artInicial.USU_HH + "','','');";
-                    bEjecuta = db.ejecuta(sQuery);
+                    sQuery = "INSERT INTO tblPrevioCompraEnc (FOLIO, REF_OC, ID_HH, COD_PROV, COD_ALM, FEC_PREV, FEC_REC, HORA_INI, HORA_FIN, ESTATUS, USU_HH, COD_USU, USU_FIN) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,11,@p9,'','');";
+                    bEjecuta = db.ejecuta(sQuery, Folio, artInicial.REF_DOC, artInicial.ID_HH, artInicial.COD_PROV, artInicial.COD_ALM, DateTime.Now.ToString("yyyy-MM-dd"), DateTime.Now.ToString("yyyy-MM-dd"), DateTime.Now.ToString("HH:mm:ss"), DateTime.Now.ToString("HH:mm:ss"), artInicial.USU_HH);
                     if (!bEjecuta)
                     {
                         estatus = 1;
@@ -952,29 +964,29 @@ public class RecepcionOC : IRecepcionOC
             if (estatus == 0)
             {
                 //Si no hay datos en previos
-                sQuery = "SELECT COUNT(*) FROM tblPrevioCompraRen WHERE FOLIO = '" + Folio + "';";
-                string previos = db.stringValor(sQuery);
+                sQuery = "SELECT COUNT(*) FROM tblPrevioCompraRen WHERE FOLIO = @p0;";
+                string previos = db.stringValor(sQuery, Folio);
 
                 if (previos == "0")
                 {
                     //Se busca el Orden de compra para jalar los datos de las liena
-                    sQuery = "SELECT * FROM tblOCOMRen WHERE FOL_OCOM = '" + artInicial.REF_DOC + "'";
-                    DataTable dtArt = db.datatableBD(sQuery);
+                    sQuery = "SELECT * FROM tblOCOMRen WHERE FOL_OCOM = @p0";
+                    DataTable dtArt = db.datatableBD(sQuery, artInicial.REF_DOC);
 
                     foreach (DataRow drA in dtArt.Rows)
                     {
-                        string QCODUND = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + drA["COD1_ART"].ToString() + "' AND EQV_UND = 1");
+                        string QCODUND = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1", drA["COD1_ART"].ToString());
 
                         sQuery = "INSERT INTO tblPrevioCompraRen (FOLIO, COD1_ART, COD_UNDART, UND_OC, CANT_OC, COSTO_OC, UND_PREV, CANT_PREV, COSTO_PREV) " +
-                                                         "VALUES ('" + Folio + "', '" + drA["COD1_ART"].ToString() + "', '" + QCODUND + "', '" + drA["COD_UND"].ToString() + "', " + drA["CAN_ART"].ToString() + ", " + drA["COS_COM"].ToString() + ", '', 0, 0);";
-                        db.ejecuta(sQuery);
+                                                         "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, '', 0, 0);";
+                        db.ejecuta(sQuery, Folio, drA["COD1_ART"].ToString(), QCODUND, drA["COD_UND"].ToString(), drA["CAN_ART"].ToString(), drA["COS_COM"].ToString());
                     }                   
                 }
 
                 clsProveedores.clsAgregaArtPrevio art = artInicial.Articulo;
                 //Buscamos los datos de OC y del articulo en específico para calcula las cantidades****************************
-                sQuery = "SELECT COD_UND, CAN_ART, COS_COM FROM tblOCOMRen WHERE FOL_OCOM = '" + artInicial.REF_DOC + "' AND COD1_ART='" + art.COD1_ART + "';";
-                DataTable dtOC = db.datatableBD(sQuery);
+                sQuery = "SELECT COD_UND, CAN_ART, COS_COM FROM tblOCOMRen WHERE FOL_OCOM = @p0 AND COD1_ART=@p1;";
+                DataTable dtOC = db.datatableBD(sQuery, artInicial.REF_DOC, art.COD1_ART);
                 string OCCOD_UND = "";
                 string OCCAN_ART = "0.00";
                 string OCCOS_COM = "0.00";
@@ -987,35 +999,35 @@ public class RecepcionOC : IRecepcionOC
 
                 string sUnidadSet = "";
                 string inCantidad = "";
-                if (db.stringValor("SELECT COUNT(*) FROM tblPrevioCompraRen WHERE FOLIO='" + Folio + "' AND COD1_ART='" + art.COD1_ART + "';") == "0")
+                if (db.stringValor("SELECT COUNT(*) FROM tblPrevioCompraRen WHERE FOLIO=@p0 AND COD1_ART=@p1;", Folio, art.COD1_ART) == "0")
                 {
-                    if (db.stringValor("SELECT COUNT(*) FROM tblOCOMRen WHERE FOL_OCOM = '" + artInicial.REF_DOC + "' AND COD1_ART = '" + art.COD1_ART + "'; ") != "0")
+                    if (db.stringValor("SELECT COUNT(*) FROM tblOCOMRen WHERE FOL_OCOM = @p0 AND COD1_ART = @p1; ", artInicial.REF_DOC, art.COD1_ART) != "0")
                     {
                         datosParaGuardar(art.COD1_ART, OCCAN_ART, OCCOS_COM, OCCOD_UND, art.UND_PREV, art.CANT_PREV, true);
 
                         sQuery = "INSERT INTO tblPrevioCompraRen (FOLIO, COD1_ART, COD_UNDART, UND_OC, CANT_OC, COSTO_OC, UND_PREV, CANT_PREV, COSTO_PREV) " +
-                                                        "VALUES ('" + Folio + "','" + art.COD1_ART + "','" + datos.COD_UNDART + "','" + datos.UND_OC + "'," + datos.CANT_OC + "," + datos.COSTO_OC + ",'" + datos.UND_PREV + "'," + datos.CANT_PREV + "," + datos.COSTO_PREV + ");";
+                                                        "VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8);";
                     }
                     else
                     {
                         datosParaGuardar(art.COD1_ART, OCCAN_ART, OCCOS_COM, OCCOD_UND, art.UND_PREV, art.CANT_PREV, true);
 
                         sQuery = "INSERT INTO tblPrevioCompraRen (FOLIO, COD1_ART, COD_UNDART, UND_OC, CANT_OC, COSTO_OC, UND_PREV, CANT_PREV, COSTO_PREV) " +
-                                                        "VALUES ('" + Folio + "','" + art.COD1_ART + "','" + datos.COD_UNDART + "','',0,0,'" + datos.UND_PREV + "'," + datos.CANT_PREV + "," + datos.COSTO_PREV + ");";
+                                                        "VALUES (@p0,@p1,@p2,'',0,0,@p6,@p7,@p8);";
                     }
                 }
                 else
                 {
-                    string UND_PREV_SAVE = db.stringValor("SELECT UND_PREV FROM tblPrevioCompraRen WHERE FOLIO='" + Folio + "' AND COD1_ART='" + art.COD1_ART + "'");
-                    string CANT_PREV_SAVE = db.stringValor("SELECT CANT_PREV FROM tblPrevioCompraRen WHERE FOLIO='" + Folio + "' AND COD1_ART='" + art.COD1_ART + "'");
+                    string UND_PREV_SAVE = db.stringValor("SELECT UND_PREV FROM tblPrevioCompraRen WHERE FOLIO=@p0 AND COD1_ART=@p1", Folio, art.COD1_ART);
+                    string CANT_PREV_SAVE = db.stringValor("SELECT CANT_PREV FROM tblPrevioCompraRen WHERE FOLIO=@p0 AND COD1_ART=@p1", Folio, art.COD1_ART);
 
                     datosParaGuardar(art.COD1_ART, OCCAN_ART, OCCOS_COM, OCCOD_UND, UND_PREV_SAVE, CANT_PREV_SAVE, false, art.CANT_PREV, art.UND_PREV);
 
                     CANT_PREV_SAVE = art.CANT_PREV;
                     UND_PREV_SAVE = art.UND_PREV;
-                    sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = '" + datos.UND_PREV + "',  CANT_PREV = " + datos.CANT_PREV + ",  COSTO_PREV = " + datos.COSTO_PREV + "  WHERE FOLIO='" + Folio + "' AND COD1_ART='" + art.COD1_ART + "'";
+                    sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = @p6,  CANT_PREV = @p7,  COSTO_PREV = @p8  WHERE FOLIO=@p0 AND COD1_ART=@p1";
                 }
-                bEjecuta = db.ejecuta(sQuery);
+                bEjecuta = db.ejecuta(sQuery, Folio, art.COD1_ART, datos.COD_UNDART, datos.UND_OC, datos.CANT_OC, datos.COSTO_OC, datos.UND_PREV, datos.CANT_PREV, datos.COSTO_PREV);
                 if (!bEjecuta)
                 {
                     estatus = 2;
@@ -1052,7 +1064,7 @@ public class RecepcionOC : IRecepcionOC
         datos.COSTO_OC = COSTO_OC;
 
         clsBaseDatos db = new clsBaseDatos();
-        string sUnidadSet = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + COD1_ART + "' AND EQV_UND = 1");
+        string sUnidadSet = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1", COD1_ART);
         datos.COD_UNDART = sUnidadSet;
 
         if (Inserta)
@@ -1061,8 +1073,8 @@ public class RecepcionOC : IRecepcionOC
             {
                 if (UND_OC != UND_PREV)
                 {
-                    decimal cantBase1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + UND_OC + "' AND COD1_ART = '" + COD1_ART + "';"));
-                    decimal cantBase2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + UND_PREV + "' AND COD1_ART = '" + COD1_ART + "';"));
+                    decimal cantBase1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", UND_OC, COD1_ART));
+                    decimal cantBase2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", UND_PREV, COD1_ART));
                     cantBase1 = Convert.ToDecimal(CANT_OC) * cantBase1;
                     cantBase2 = Convert.ToDecimal(CANT_PREV) * cantBase2;
                     if (cantBase2 > cantBase1)
@@ -1097,14 +1109,14 @@ public class RecepcionOC : IRecepcionOC
             decimal cant1 = 0;
             decimal cant2 = 0;
           
-            cantLocJSONUnd = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + JSON_UND_PREV + "' AND COD1_ART = '" + COD1_ART + "';"));
+            cantLocJSONUnd = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", JSON_UND_PREV, COD1_ART));
             cant1 = Convert.ToDecimal(JSON_CANT_PREV) * cantLocJSONUnd;
             
-            sUnidadSet = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + COD1_ART + "' AND EQV_UND = 1");
+            sUnidadSet = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1", COD1_ART);
             
             if (UND_PREV.Length > 0)
             {
-                cantLocPrev = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + UND_PREV + "' AND COD1_ART = '" + COD1_ART + "';"));
+                cantLocPrev = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", UND_PREV, COD1_ART));
                 cantLocJSONCant = Convert.ToDecimal(CANT_PREV) * cantLocPrev;
 
                 if (JSON_UND_PREV != UND_PREV)
@@ -1120,10 +1132,10 @@ public class RecepcionOC : IRecepcionOC
 
                     if (UND_OC.Length > 0 && UND_OC != datos.UND_PREV)
                     {
-                        cantLocOC = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + UND_OC + "' AND COD1_ART = '" + COD1_ART + "';"));
+                        cantLocOC = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", UND_OC, COD1_ART));
                         cant2 = Convert.ToDecimal(CANT_OC) * cantLocOC;
 
-                        cantLocJSONUnd = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + datos.UND_PREV + "' AND COD1_ART = '" + COD1_ART + "';"));
+                        cantLocJSONUnd = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", datos.UND_PREV, COD1_ART));
                         cant1 = Convert.ToDecimal(datos.CANT_PREV) * cantLocJSONUnd;
 
                         if (cant2 >= cant1)
@@ -1143,7 +1155,7 @@ public class RecepcionOC : IRecepcionOC
             {
                 if (UND_OC.Length > 0)
                 {
-                    cantLocOC = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + UND_OC + "' AND COD1_ART = '" + COD1_ART + "';"));
+                    cantLocOC = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", UND_OC, COD1_ART));
                     cant2 = Convert.ToDecimal(CANT_OC) * cantLocOC;
 
                     if (UND_OC != JSON_UND_PREV)
@@ -1175,7 +1187,7 @@ public class RecepcionOC : IRecepcionOC
         }
         else
         {
-            DataTable dtCosPreArt = db.datatableBD("SELECT COS_REP, COS_UCO, COS_PRO FROM tblUndCosPreARt WHERE COD_UND = '" + UND_PREV + "' AND COD1_ART = '" + COD1_ART + "';");
+            DataTable dtCosPreArt = db.datatableBD("SELECT COS_REP, COS_UCO, COS_PRO FROM tblUndCosPreARt WHERE COD_UND = @p0 AND COD1_ART = @p1;", UND_PREV, COD1_ART);
             if (dtCosPreArt.Rows.Count > 0)
             {
                 if (Convert.ToDecimal(dtCosPreArt.Rows[0]["COS_REP"].ToString()) > 0)
@@ -1199,10 +1211,10 @@ public class RecepcionOC : IRecepcionOC
         decimal respuesta = 0;
         clsBaseDatos db = new clsBaseDatos();
 
-        decimal eqIngresa = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + COD_UND_BO + "' AND COD1_ART = '" + COD1_ART + "';"));
+        decimal eqIngresa = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", COD_UND_BO, COD1_ART));
         decimal resp1 = backCorder * eqIngresa;
 
-        decimal sqEquiv = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + UND_PREV + "' AND COD1_ART = '" + COD1_ART + "';"));
+        decimal sqEquiv = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", UND_PREV, COD1_ART));
         decimal resp2 = CANT_PREV * sqEquiv;
 
         respuesta = (resp1 - resp2) / eqIngresa;
@@ -1215,8 +1227,8 @@ public class RecepcionOC : IRecepcionOC
         clsBaseDatos db = new clsBaseDatos();
         clsClases.clsSerialActivacion serieGeneral = JsonConvert.DeserializeObject<clsClases.clsSerialActivacion>(Json);
 
-        string SQuery = " SELECT COUNT(*) FROM tblSeries WHERE SERIE = '" + serieGeneral.Serie + "';";
-        string cntResul = db.stringValor(SQuery);
+        string SQuery = " SELECT COUNT(*) FROM tblSeries WHERE SERIE = @p0;";
+        string cntResul = db.stringValor(SQuery, serieGeneral.Serie);
         clsClases.clsRespValidaSerie respValidaSerie = new clsClases.clsRespValidaSerie();
         clsClases.clsRespuesta clsresp = new clsClases.clsRespuesta();
 
@@ -1258,16 +1270,16 @@ public class RecepcionOC : IRecepcionOC
         {
             articulos = JsonConvert.DeserializeObject<clsProveedores.clsAgregaArtPrevio>(Json);
 
-            sQuery = "SELECT * FROM tblPrevioCompraRen WHERE FOLIO = '" + articulos.FOLIO + "' AND  COD1_ART = '" + articulos.COD1_ART + "'";
-            DataTable Lineas = db.datatableBD(sQuery);
+            sQuery = "SELECT * FROM tblPrevioCompraRen WHERE FOLIO = @p0 AND  COD1_ART = @p1";
+            DataTable Lineas = db.datatableBD(sQuery, articulos.FOLIO, articulos.COD1_ART);
 
             foreach (DataRow drLinea in Lineas.Rows)
             {
                 if (drLinea["UND_PREV"].ToString() == articulos.UND_PREV)
                 {
                     decimal cantPrevronca = Convert.ToDecimal(drLinea["CANT_PREV"].ToString()) - Convert.ToDecimal(articulos.CANT_PREV);
-                    sQuery = "UPDATE tblPrevioCompraRen SET CANT_PREV = " + cantPrevronca + " WHERE FOLIO = '" + articulos.FOLIO + "' AND  COD1_ART = '" + articulos.COD1_ART + "'";
-                    db.ejecuta(sQuery);
+                    sQuery = "UPDATE tblPrevioCompraRen SET CANT_PREV = @p0 WHERE FOLIO = @p1 AND  COD1_ART = @p2";
+                    db.ejecuta(sQuery, cantPrevronca, articulos.FOLIO, articulos.COD1_ART);
                 }
             }
         }
@@ -1326,8 +1338,12 @@ public class RecepcionOC : IRecepcionOC
         clsProveedores.clsRespuestaOC respuesta = new clsProveedores.clsRespuestaOC();
         try
         {
-            string Query = "UPDATE tblPrevioCompraEnc SET ESTATUS = 11 WHERE FOLIO = '" + sFolio + "';";
-            db.ejecuta(Query);
+            string Query = "UPDATE tblPrevioCompraEnc SET ESTATUS = 11 WHERE FOLIO = @p0;";
+            if (!db.ejecuta(Query, sFolio))
+            {
+                estatus = 1;
+                mensaje = db.mensaje;
+            }
         }
         catch (Exception er)
         {
@@ -1349,8 +1365,12 @@ public class RecepcionOC : IRecepcionOC
         clsProveedores.clsRespuestaOC respuesta = new clsProveedores.clsRespuestaOC();
         try
         {
-            string Query = "UPDATE tblPrevioCompraEnc SET FEC_REC = '" + DateTime.Now.ToString("yyyy-MM-dd") + "', HORA_FIN = '" + DateTime.Now.ToString("hh:mm:ss") + "', ESTATUS = 8 WHERE FOLIO = '" + sFolio + "'";
-            db.ejecuta(Query);
+            string Query = "UPDATE tblPrevioCompraEnc SET FEC_REC = @p0, HORA_FIN = @p1, ESTATUS = 8 WHERE FOLIO = @p2";
+            if (!db.ejecuta(Query, DateTime.Now.ToString("yyyy-MM-dd"), DateTime.Now.ToString("HH:mm:ss"), sFolio))
+            {
+                estatus = 1;
+                mensaje = db.mensaje;
+            }
         }
         catch (Exception er)
         {
@@ -1372,8 +1392,12 @@ public class RecepcionOC : IRecepcionOC
         clsProveedores.clsRespuestaOC respuesta = new clsProveedores.clsRespuestaOC();
         try
         {
-            string Query = "UPDATE tblPrevioCompraEnc SET FEC_REC = '" + DateTime.Now.ToString("yyyy-MM-dd") + "', HORA_FIN = '" + DateTime.Now.ToString("hh:mm:ss") + "', ESTATUS = 2 WHERE FOLIO = '" + sFolio + "'";
-            db.ejecuta(Query);
+            string Query = "UPDATE tblPrevioCompraEnc SET FEC_REC = @p0, HORA_FIN = @p1, ESTATUS = 2 WHERE FOLIO = @p2";
+            if (!db.ejecuta(Query, DateTime.Now.ToString("yyyy-MM-dd"), DateTime.Now.ToString("HH:mm:ss"), sFolio))
+            {
+                estatus = 1;
+                mensaje = db.mensaje;
+            }
         }
         catch (Exception er)
         {
@@ -1386,7 +1410,8 @@ public class RecepcionOC : IRecepcionOC
         return JsonConvert.SerializeObject(respuesta);
     }
 
-    private string GeneraFolioEnPrevioRecepcion()
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    private static string GeneraFolioEnPrevioRecepcion()
     {
         string sSucursal;
         string sQuery;
@@ -1496,23 +1521,23 @@ public class RecepcionOC : IRecepcionOC
         string Query;
 
         FOLIO = GeneraFolioEnPrevioRecepcion();
-        Query = "SELECT NOM_USU FROM tblUsuarios WHERE COD_USU ='" + sUsr + "';";
-        DataTable drUsuario = db.datatableBD(Query);
+        Query = "SELECT NOM_USU FROM tblUsuarios WHERE COD_USU =@p0;";
+        DataTable drUsuario = db.datatableBD(Query, sUsr);
         string sNomUsr = drUsuario.Rows[0][0].ToString();
         int iLenNomUsr = sNomUsr.Length > 10 ? 10 : sNomUsr.Length;
 
         //Salvar en enc
-        Query = "INSERT INTO tblPrevioCompraEnc (FOLIO, REF_OC, ID_HH, COD_PROV, COD_ALM, FEC_PREV, FEC_REC, HORA_INI, HORA_FIN, ESTATUS, USU_HH, COD_USU, USU_FIN) VALUES ('" + FOLIO + "','" + sOC + "','" + deviceID + "','" + sProv + "','" + sAlm + "'," + DateTime.Now.ToString("yyyyMMdd") + "," + DateTime.Now.ToString("yyyyMMdd") + "," + DateTime.Now.ToString("hhmmss") + "," + DateTime.Now.ToString("hhmmss") + ",7,'" + sNomUsr.Substring(0, iLenNomUsr) + "','','');";
-        db.ejecuta(Query);
+        Query = "INSERT INTO tblPrevioCompraEnc (FOLIO, REF_OC, ID_HH, COD_PROV, COD_ALM, FEC_PREV, FEC_REC, HORA_INI, HORA_FIN, ESTATUS, USU_HH, COD_USU, USU_FIN) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,7,@p9,'','');";
+        db.ejecuta(Query, FOLIO, sOC, deviceID, sProv, sAlm, DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("HHmmss"), DateTime.Now.ToString("HHmmss"), sNomUsr.Substring(0, iLenNomUsr));
         drUsuario.Clear();
 
         //Obtener Articulos que tengan una sola unidad de medida en tblOComRen
-        Query = "SELECT COD1_ART FROM tblOComRen WHERE FOL_OCOM = '" + sOC + "' GROUP BY COD1_ART HAVING COUNT(*) = 1 UNION SELECT COD1_ART FROM tblOComRen WHERE FOL_OCOM = '" + sOC + "' GROUP BY COD1_ART, COD_UND HAVING COUNT(*) > 1";
-        drUsuario = db.datatableBD(Query);
+        Query = "SELECT COD1_ART FROM tblOComRen WHERE FOL_OCOM = @p0 GROUP BY COD1_ART HAVING COUNT(DISTINCT COD_UND) = 1";
+        drUsuario = db.datatableBD(Query, sOC);
         foreach (DataRow dr in drUsuario.Rows)
         {
-            Query = "SELECT tblOComRen.COD1_ART, tblUndCosPreArt.COD_UND AS COD_UNDART, tblOComRen.COD_UND, SUM(tblOComRen.CAN_ART * tblUndCosPreArt.EQV_UND) AS CAN_ART, tblOComRen.COS_COM, tblOComRen.COD_UND AS UND_PREV, 0 AS CANT_PREV, tblOComRen.COS_COM AS COSTO_PREV FROM tblOComRen JOIN tblUndCosPreArt ON tblOComRen.COD1_ART = tblUndCosPreArt.COD1_ART WHERE FOL_OCOM = '" + sOC + "' AND tblOComRen.COD1_ART = '" + dr["COD1_ART"] + "' AND tblUndCosPreArt.EQV_UND = 1 GROUP BY tblOComRen.COD1_ART;";
-            DataTable drSD = db.datatableBD(Query);
+            Query = "SELECT tblOComRen.COD1_ART, tblUndCosPreArt.COD_UND AS COD_UNDART, tblOComRen.COD_UND, SUM(tblOComRen.CAN_ART * tblUndCosPreArt.EQV_UND) AS CAN_ART, tblOComRen.COS_COM, tblOComRen.COD_UND AS UND_PREV, 0 AS CANT_PREV, tblOComRen.COS_COM AS COSTO_PREV FROM tblOComRen JOIN tblUndCosPreArt ON tblOComRen.COD1_ART = tblUndCosPreArt.COD1_ART WHERE FOL_OCOM = @p0 AND tblOComRen.COD1_ART = @p1 AND tblUndCosPreArt.EQV_UND = 1 GROUP BY tblOComRen.COD1_ART;";
+            DataTable drSD = db.datatableBD(Query, sOC, dr["COD1_ART"]);
             Query = "INSERT INTO tblPrevioCompraRen (FOLIO, COD1_ART, COD_UNDART, UND_OC, CANT_OC, COSTO_OC, UND_PREV, CANT_PREV, COSTO_PREV) VALUES ('"
                 + FOLIO + "','"
                 + drSD.Rows[0]["COD1_ART"].ToString() + "','"
@@ -1533,12 +1558,12 @@ public class RecepcionOC : IRecepcionOC
             }
         }
         //Obtener Articulos que tengan diferentes unidades de medida
-        Query = "SELECT COD1_ART FROM tblOComRen WHERE FOL_OCOM = '" + sOC + "' GROUP BY COD1_ART HAVING COUNT(*) > 1";
-        drUsuario = db.datatableBD(Query);
+        Query = "SELECT COD1_ART FROM tblOComRen WHERE FOL_OCOM = @p0 GROUP BY COD1_ART HAVING COUNT(DISTINCT COD_UND) > 1";
+        drUsuario = db.datatableBD(Query, sOC);
         foreach (DataRow dr in drUsuario.Rows)
         {
-            Query = "SELECT tblOComRen.COD1_ART, tblUndCosPreArt.COD_UND AS COD_UNDART, tblUndCosPreArt.COD_UND AS COD_UND, SUM(tblOComRen.CAN_ART * tblUndCosPreArt.EQV_UND) AS CAN_ART, 0 AS COS_COM, tblUndCosPreArt.COD_UND AS UND_PREV, 0 AS CANT_PREV, 0 AS COSTO_PREV FROM tblOComRen JOIN tblUndCosPreArt ON tblOComRen.COD1_ART = tblUndCosPreArt.COD1_ART AND tblOComRen.COD_UND = tblUndCosPreArt.COD_UND WHERE tblOComRen.FOL_OCOM = '" + sOC + "' AND tblUndCosPreArt.COD1_ART = '" + dr["COD1_ART"] + "'GROUP BY tblOComRen.COD1_ART;";
-            DataTable drSD = db.datatableBD(Query);
+            Query = "SELECT tblOComRen.COD1_ART, tblUndCosPreArt.COD_UND AS COD_UNDART, tblUndCosPreArt.COD_UND AS COD_UND, SUM(tblOComRen.CAN_ART * tblUndCosPreArt.EQV_UND) AS CAN_ART, 0 AS COS_COM, tblUndCosPreArt.COD_UND AS UND_PREV, 0 AS CANT_PREV, 0 AS COSTO_PREV FROM tblOComRen JOIN tblUndCosPreArt ON tblOComRen.COD1_ART = tblUndCosPreArt.COD1_ART AND tblOComRen.COD_UND = tblUndCosPreArt.COD_UND WHERE tblOComRen.FOL_OCOM = @p0 AND tblUndCosPreArt.COD1_ART = @p1GROUP BY tblOComRen.COD1_ART;";
+            DataTable drSD = db.datatableBD(Query, sOC, dr["COD1_ART"]);
             Query = "INSERT INTO tblPrevioCompraRen (FOLIO, COD1_ART, COD_UNDART, UND_OC, CANT_OC, COSTO_OC, UND_PREV, CANT_PREV, COSTO_PREV) VALUES ('"
                 + FOLIO + "','"
                 + drSD.Rows[0]["COD1_ART"].ToString() + "','"
@@ -1564,8 +1589,8 @@ public class RecepcionOC : IRecepcionOC
     private string GenerarPrevioDeRecepcion_ObtieneFolio(string sOC, string sProv, string sAlm)
     {
         clsBaseDatos db = new clsBaseDatos();
-        string Query = "SELECT FOLIO FROM tblPrevioCompraEnc WHERE REF_OC = '" + sOC + "' AND COD_PROV = '" + sProv + "' AND COD_ALM = '" + sAlm + "';";
-        DataTable drUsuario = db.datatableBD(Query);
+        string Query = "SELECT FOLIO FROM tblPrevioCompraEnc WHERE REF_OC = @p0 AND COD_PROV = @p1 AND COD_ALM = @p2;";
+        DataTable drUsuario = db.datatableBD(Query, sOC, sProv, sAlm);
         if (!drUsuario.Rows.Count.Equals(0))
         {
             return drUsuario.Rows[0][0].ToString();
@@ -1577,16 +1602,16 @@ public class RecepcionOC : IRecepcionOC
     {
         clsBaseDatos db = new clsBaseDatos();
 
-        string Query = "SELECT NOM_USU FROM tblUsuarios WHERE COD_USU = '" + sUsr + "';";
-        DataTable drUsuario = db.datatableBD(Query);
+        string Query = "SELECT NOM_USU FROM tblUsuarios WHERE COD_USU = @p0;";
+        DataTable drUsuario = db.datatableBD(Query, sUsr);
         string sNomUsr = drUsuario.Rows.Count > 0 ? drUsuario.Rows[0][0].ToString() : "DEPURADO"; 
         int iLenNomUsr = sNomUsr.Length > 10 ? 10 : sNomUsr.Length;
 
         //Salvar en enc
-        Query = "INSERT INTO tblPrevioCompraEnc (FOLIO, REF_OC, ID_HH, COD_PROV, COD_ALM, FEC_PREV, FEC_REC, HORA_INI, HORA_FIN, ESTATUS, USU_HH, COD_USU, USU_FIN) VALUES ('" + sFolio + "','" + sRefOC + "','" + deviceID + "','" + sProv + "','" + sAlm + "'," + DateTime.Now.ToString("yyyyMMdd") + ","+ DateTime.Now.ToString("yyyyMMdd") + "," + DateTime.Now.ToString("hhmmss") + "," + DateTime.Now.ToString("hhmmss") + ",7,'" + sNomUsr.Substring(0, iLenNomUsr) + "','','');";        
+        Query = "INSERT INTO tblPrevioCompraEnc (FOLIO, REF_OC, ID_HH, COD_PROV, COD_ALM, FEC_PREV, FEC_REC, HORA_INI, HORA_FIN, ESTATUS, USU_HH, COD_USU, USU_FIN) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,7,@p9,'','');";        
         try
         {
-            db.ejecuta(Query);
+            db.ejecuta(Query, sFolio, sRefOC, deviceID, sProv, sAlm, DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("HHmmss"), DateTime.Now.ToString("HHmmss"), sNomUsr.Substring(0, iLenNomUsr));
         }
         catch
         {
@@ -1604,7 +1629,7 @@ public class RecepcionOC : IRecepcionOC
         DataTable dt = new DataTable();
         try
         {
-            dt = db.datatableBD("SELECT a.COD_UND, a.EQV_UND, b.DES_UND FROM tblUndCosPreArt  as a INNER JOIN tblCatUnidades as b ON a.COD_UND = b.COD_UND WHERE a.COD1_ART = '" + articulo + "'; ");
+            dt = db.datatableBD("SELECT a.COD_UND, a.EQV_UND, b.DES_UND FROM tblUndCosPreArt  as a INNER JOIN tblCatUnidades as b ON a.COD_UND = b.COD_UND WHERE a.COD1_ART = @p0; ", articulo);
         }
         catch (Exception er)
         {
@@ -1645,30 +1670,30 @@ public class RecepcionOC : IRecepcionOC
         DataTable d = new DataTable();
         try
         {
-            d = db.datatableBD("SELECT * FROM tblUndCosPreArt WHERE COD_BARRAS = '" + cod_art + "'");
+            d = db.datatableBD("SELECT * FROM tblUndCosPreArt WHERE COD_BARRAS = @p0", cod_art);
             if (d.Rows.Count > 0)
             {
                 cod_art1 = d.Rows[0]["COD1_ART"].ToString();
                 string equivalencia = d.Rows[0]["EQV_UND"].ToString();
                 cod_und = d.Rows[0]["COD_UND"].ToString();
-                dt = db.datatableBD("SELECT * FROM tblCatArticulos WHERE COD1_ART = '" + cod_art1 + "'");
+                dt = db.datatableBD("SELECT * FROM tblCatArticulos WHERE COD1_ART = @p0", cod_art1);
             }
             else
             {
-                dt = db.datatableBD("SELECT * FROM tblCatArticulos WHERE COD1_ART = '" + cod_art + "'");
+                dt = db.datatableBD("SELECT * FROM tblCatArticulos WHERE COD1_ART = @p0", cod_art);
                 if (dt.Rows.Count == 0)
                 {
-                    cod_art1 = db.stringValor("SELECT COD_ART FROM tblCodArticuloExtra WHERe CODART_EXTRA = '" + cod_art + "';");
+                    cod_art1 = db.stringValor("SELECT COD_ART FROM tblCodArticuloExtra WHERe CODART_EXTRA = @p0;", cod_art);
                     if (cod_art1.Length > 0)
                     {
-                        dt = db.datatableBD("SELECT * FROM tblCatArticulos WHERE COD1_ART = '" + cod_art1 + "'");
+                        dt = db.datatableBD("SELECT * FROM tblCatArticulos WHERE COD1_ART = @p0", cod_art1);
                     }
                 }
 
                 {
                     if (dt.Rows.Count > 0)
                     {
-                        cod_und = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = '" + dt.Rows[0]["COD1_ART"].ToString() + "' AND EQV_UND = 1;");
+                        cod_und = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1;", dt.Rows[0]["COD1_ART"].ToString());
                     }
                 }
             }
@@ -1686,7 +1711,7 @@ public class RecepcionOC : IRecepcionOC
             clsClases.clsArt art = new clsClases.clsArt();
             if (dt.Rows.Count > 0)
             {
-                var cnt = db.stringValor("SELECT Count(COD1_ART) FROM tblexiporalmacen WHERE COD1_ART='" + dt.Rows[0]["COD1_ART"].ToString() + "' AND COD_ALM='" + almacen + "';");
+                var cnt = db.stringValor("SELECT Count(COD1_ART) FROM tblexiporalmacen WHERE COD1_ART=@p0 AND COD_ALM=@p1;", dt.Rows[0]["COD1_ART"].ToString(), almacen);
                 if (cnt == "1")
                 {
                     art.COD1_ART = dt.Rows[0]["COD1_ART"].ToString();
@@ -1694,7 +1719,7 @@ public class RecepcionOC : IRecepcionOC
                     clsClases.clsUnidades unidad = new clsClases.clsUnidades();
                     unidad.equivalencia = "1";
                     unidad.cod_und = cod_und;
-                    unidad.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = '" + cod_und + "';");
+                    unidad.desc = db.stringValor("SELECT DES_UND FROM tblCatUnidades WHERE COD_UND = @p0;", cod_und);
                     art.UNIDAD = unidad;
                 }
                 else
@@ -1735,9 +1760,9 @@ public class RecepcionOC : IRecepcionOC
             }
             respuesta = ("{'Estatus':0,'Mensaje':'','Almacenes':[" + aux + "]}").Replace("'", "\"");
         }
-        catch (Exception)
+        catch (Exception er)
         {
-
+            respuesta = JsonConvert.SerializeObject(new clsClases.clsRespuesta { Estatus = 9999, Mensaje = er.Message });
         }
         return respuesta;
     }
@@ -1751,7 +1776,7 @@ public class RecepcionOC : IRecepcionOC
         bool acceso = false;
         int estatus = 0;
         DataTable dt = new DataTable();
-        string Query = "SELECT * FROM tblusuarios WHERE COD_USU ='" + usuario + "'";
+        string Query = "SELECT * FROM tblusuarios WHERE COD_USU =@p0";
         try
         {
             //Validación del serial de activación
@@ -1759,7 +1784,7 @@ public class RecepcionOC : IRecepcionOC
             clsClases.clsRespuesta vali = JsonConvert.DeserializeObject<clsClases.clsRespuesta>(valida);
             if (vali.Estatus == 0)
             {
-                dt = db.datatableBD(Query);
+                dt = db.datatableBD(Query, usuario);
                 if (dt.Rows.Count == 0)
                 {
                     estatus = 1;
@@ -1778,8 +1803,8 @@ public class RecepcionOC : IRecepcionOC
                     }
                     else if (Convert.ToInt32(dt.Rows[0]["TIP_USU"].ToString()) != 0)
                     {
-                        Query = " SELECT COUNT(*) FROM tblmenusPV WHERE COD_USUARIO = '" + usuario + "' AND NOMBRE_OPCION='mnuAlmES'";
-                        string count = db.stringValor(Query);
+                        Query = " SELECT COUNT(*) FROM tblmenusPV WHERE COD_USUARIO = @p0 AND NOMBRE_OPCION='mnuAlmES'";
+                        string count = db.stringValor(Query, usuario);
                         if (count.Length > 0 && count != "0")
                         {
                             estatus = 0;
@@ -1830,11 +1855,11 @@ public class RecepcionOC : IRecepcionOC
                 clsClases.clsDatosUsuarios user = new clsClases.clsDatosUsuarios();
                 clsClases.clsTipoUsuarios tipo = new clsClases.clsTipoUsuarios();
                 user.Nombre = dt.Rows[0]["NOM_USU"].ToString();
-                tipo.Descripcion = db.stringValor("SELECT DES_PERFIL FROM tblPerfiles WHERE COD_PERFIL = " + dt.Rows[0]["TIP_USU"].ToString() + ";");
+                tipo.Descripcion = db.stringValor("SELECT DES_PERFIL FROM tblPerfiles WHERE COD_PERFIL = @p0;", dt.Rows[0]["TIP_USU"].ToString());
                 tipo.Id = dt.Rows[0]["TIP_USU"].ToString();
                 user.Tipo = tipo;
-                user.AutorizarCompa = db.stringValor("SELECT CP_AUTCOMPLEMENTO  FROM tblPerfilPermisos  WHERE COD_PERFIL = " + dt.Rows[0]["TIP_USU"].ToString() + ";") == "0" ? false : true;
-                user.AutorizarCancelacion = db.stringValor("SELECT CP_AUTORIZARCANC  FROM tblPerfilPermisos  WHERE COD_PERFIL = " + dt.Rows[0]["TIP_USU"].ToString() + ";") == "0" ? false : true;
+                user.AutorizarCompa = db.stringValor("SELECT CP_AUTCOMPLEMENTO  FROM tblPerfilPermisos  WHERE COD_PERFIL = @p0;", dt.Rows[0]["TIP_USU"].ToString()) == "0" ? false : true;
+                user.AutorizarCancelacion = db.stringValor("SELECT CP_AUTORIZARCANC  FROM tblPerfilPermisos  WHERE COD_PERFIL = @p0;", dt.Rows[0]["TIP_USU"].ToString()) == "0" ? false : true;
                 respuestaUsr.Usuario = user;
             }
             respuesta = JsonConvert.SerializeObject(respuestaUsr);
@@ -1855,11 +1880,11 @@ public class RecepcionOC : IRecepcionOC
         int iError = 0;
         string dateFilterL = dateFilter;
 
-        sQuery = "SELECT DISTINCT REF_OC FROM tblPrevioCompraEnc WHERE  ESTATUS = 8 AND  (FEC_REC = '" + dateFilterL + "' OR FEC_PREV = '" + dateFilterL + "') AND COD_PROV = '"+sProv+"';";
+        sQuery = "SELECT DISTINCT REF_OC FROM tblPrevioCompraEnc WHERE  ESTATUS = 8 AND  (FEC_REC = @p0 OR FEC_PREV = @p1) AND COD_PROV = @p2;";
         
         try
         {
-            DataTable drResultados = db.datatableBD(sQuery);
+            DataTable drResultados = db.datatableBD(sQuery, dateFilterL, dateFilterL, sProv);
             if (drResultados.Rows.Count > 0)
             {
                 foreach(DataRow dr in drResultados.Rows)
@@ -1901,16 +1926,16 @@ public class RecepcionOC : IRecepcionOC
 
         if (sFolioOC.Length > 0)
         { 
-            sQuery = "SELECT ID_HH, FOLIO, HORA_FIN, COD_ALM, ESTATUS AS TIPO FROM tblPrevioCompraEnc WHERE ESTATUS = 8 AND REF_OC = '" + sFolioOC + "' AND (FEC_REC = '" + dateFilterL + "' OR FEC_PREV = '" + dateFilterL + "');";
+            sQuery = "SELECT ID_HH, FOLIO, HORA_FIN, COD_ALM, ESTATUS AS TIPO FROM tblPrevioCompraEnc WHERE ESTATUS = 8 AND REF_OC = @p0 AND (FEC_REC = @p2 OR FEC_PREV = @p2);";
         }
         else
         {
-            sQuery = "SELECT ID_HH, FOLIO, HORA_FIN, COD_ALM, ESTATUS AS TIPO FROM tblPrevioCompraEnc WHERE ESTATUS = 8 AND COD_PROV = '" + sProv + "' AND (FEC_REC = '" + dateFilterL + "' OR FEC_PREV = '" + dateFilterL + "');";
+            sQuery = "SELECT ID_HH, FOLIO, HORA_FIN, COD_ALM, ESTATUS AS TIPO FROM tblPrevioCompraEnc WHERE ESTATUS = 8 AND COD_PROV = @p1 AND (FEC_REC = @p2 OR FEC_PREV = @p2);";
         }
 
         try
         {
-            DataTable drResultados = db.datatableBD(sQuery);
+            DataTable drResultados = db.datatableBD(sQuery, sFolioOC, sProv, dateFilterL);
 
             if (drResultados.Rows.Count > 0)
             {
@@ -1955,11 +1980,11 @@ public class RecepcionOC : IRecepcionOC
         int iError = 0;
 
 
-        sQuery = "SELECT tblPrevioCompraRen.COD1_ART, tblCatArticulos.DES1_ART, tblPrevioCompraRen.UND_PREV, tblPrevioCompraRen.CANT_PREV FROM tblPrevioCompraRen INNER JOIN tblCatArticulos ON tblPrevioCompraRen.COD1_ART = tblCatArticulos.COD1_ART WHERE tblPrevioCompraRen.FOLIO = '" + sFolio + "';";
+        sQuery = "SELECT tblPrevioCompraRen.COD1_ART, tblCatArticulos.DES1_ART, tblPrevioCompraRen.UND_PREV, tblPrevioCompraRen.CANT_PREV FROM tblPrevioCompraRen INNER JOIN tblCatArticulos ON tblPrevioCompraRen.COD1_ART = tblCatArticulos.COD1_ART WHERE tblPrevioCompraRen.FOLIO = @p0;";
        
         try
         {
-            DataTable drResultados = db.datatableBD(sQuery);
+            DataTable drResultados = db.datatableBD(sQuery, sFolio);
 
             if (drResultados.Rows.Count > 0)
             {
@@ -2005,10 +2030,10 @@ public class RecepcionOC : IRecepcionOC
         int iError = 0;
         string dateFilterL = dateFilter;
 
-        sQuery = "SELECT FOLIO FROM tblPrevioCompraEnc WHERE ESTATUS = 8 AND  (FEC_REC = '" + dateFilterL + "' OR FEC_PREV = '" + dateFilterL + "') AND COD_PROV = '" + sProv + "';";
+        sQuery = "SELECT FOLIO FROM tblPrevioCompraEnc WHERE ESTATUS = 8 AND  (FEC_REC = @p0 OR FEC_PREV = @p1) AND COD_PROV = @p2;";
         try
         {
-            DataTable drResultados = db.datatableBD(sQuery);
+            DataTable drResultados = db.datatableBD(sQuery, dateFilterL, dateFilterL, sProv);
 
             if (drResultados.Rows.Count > 0)
             {
@@ -2052,19 +2077,19 @@ public class RecepcionOC : IRecepcionOC
         try
         {
             //Consultar si tiene unidades de medida de orden de compra. U obtener como unidad de OC la del previo.
-            sQuery = "SELECT DISTINCT UND_OC FROM tblPrevioCompraRen WHERE FOLIO = '" + sFolio + "';";
-            drUndOC = db.datatableBD(sQuery);
+            sQuery = "SELECT DISTINCT UND_OC FROM tblPrevioCompraRen WHERE FOLIO = @p0;";
+            drUndOC = db.datatableBD(sQuery, sFolio);
             
             if (drUndOC.Rows.Count > 1 || !(drUndOC.Rows[0]["UND_OC"].ToString().Equals(string.Empty)))
             {
-                sQuery = "SELECT tblPrevioCompraRen.COD1_ART, tblCatArticulos.DES1_ART, tblPrevioCompraRen.UND_OC, tblPrevioCompraRen.CANT_OC, tblPrevioCompraRen.CANT_PREV / tblUndCosPreArt.EQV_UND AS CANT_PREV, tblPrevioCompraRen.CANT_PREV / tblUndCosPreArt.EQV_UND - tblPrevioCompraRen.CANT_OC AS CANT_DIFF FROM (tblPrevioCompraRen INNER JOIN tblCatArticulos ON tblPrevioCompraRen.COD1_ART = tblCatArticulos.COD1_ART) INNER JOIN tblUndCosPreArt ON tblPrevioCompraRen.COD1_ART = tblUndCosPreArt.COD1_ART AND tblPrevioCompraRen.UND_OC = tblUndCosPreArt.COD_UND WHERE tblPrevioCompraRen.FOLIO = '" + sFolio + "';";
+                sQuery = "SELECT tblPrevioCompraRen.COD1_ART, tblCatArticulos.DES1_ART, tblPrevioCompraRen.UND_OC, tblPrevioCompraRen.CANT_OC, tblPrevioCompraRen.CANT_PREV / tblUndCosPreArt.EQV_UND AS CANT_PREV, tblPrevioCompraRen.CANT_PREV / tblUndCosPreArt.EQV_UND - tblPrevioCompraRen.CANT_OC AS CANT_DIFF FROM (tblPrevioCompraRen INNER JOIN tblCatArticulos ON tblPrevioCompraRen.COD1_ART = tblCatArticulos.COD1_ART) INNER JOIN tblUndCosPreArt ON tblPrevioCompraRen.COD1_ART = tblUndCosPreArt.COD1_ART AND tblPrevioCompraRen.UND_OC = tblUndCosPreArt.COD_UND WHERE tblPrevioCompraRen.FOLIO = @p0;";
             }
             else
             {
-                sQuery = "SELECT tblPrevioCompraRen.COD1_ART, tblCatArticulos.DES1_ART, tblPrevioCompraRen.UND_PREV AS UND_OC, tblPrevioCompraRen.CANT_OC, tblPrevioCompraRen.CANT_PREV / tblUndCosPreArt.EQV_UND AS CANT_PREV, tblPrevioCompraRen.CANT_PREV / tblUndCosPreArt.EQV_UND - tblPrevioCompraRen.CANT_OC AS CANT_DIFF FROM (tblPrevioCompraRen INNER JOIN tblCatArticulos ON tblPrevioCompraRen.COD1_ART = tblCatArticulos.COD1_ART) INNER JOIN tblUndCosPreArt ON tblPrevioCompraRen.COD1_ART = tblUndCosPreArt.COD1_ART AND tblPrevioCompraRen.UND_PREV = tblUndCosPreArt.COD_UND WHERE tblPrevioCompraRen.FOLIO = '" + sFolio + "';";
+                sQuery = "SELECT tblPrevioCompraRen.COD1_ART, tblCatArticulos.DES1_ART, tblPrevioCompraRen.UND_PREV AS UND_OC, tblPrevioCompraRen.CANT_OC, tblPrevioCompraRen.CANT_PREV / tblUndCosPreArt.EQV_UND AS CANT_PREV, tblPrevioCompraRen.CANT_PREV / tblUndCosPreArt.EQV_UND - tblPrevioCompraRen.CANT_OC AS CANT_DIFF FROM (tblPrevioCompraRen INNER JOIN tblCatArticulos ON tblPrevioCompraRen.COD1_ART = tblCatArticulos.COD1_ART) INNER JOIN tblUndCosPreArt ON tblPrevioCompraRen.COD1_ART = tblUndCosPreArt.COD1_ART AND tblPrevioCompraRen.UND_PREV = tblUndCosPreArt.COD_UND WHERE tblPrevioCompraRen.FOLIO = @p0;";
             }
             
-            DataTable drResultados = db.datatableBD(sQuery);
+            DataTable drResultados = db.datatableBD(sQuery, sFolio);
 
             if (drResultados.Rows.Count > 0)
             {
@@ -2110,10 +2135,10 @@ public class RecepcionOC : IRecepcionOC
         string sQuery = "";
         string sMensaje = "";
         int iError = 0;
-        sQuery = "SELECT FOL_OCOM FROM tblOComEnc WHERE COD_ESTATUS = 4 AND COD_PROV = '" + sProv + "';";
+        sQuery = "SELECT FOL_OCOM FROM tblOComEnc WHERE COD_ESTATUS = 4 AND COD_PROV = @p0;";
         try
         {
-            DataTable drResultados = db.datatableBD(sQuery);
+            DataTable drResultados = db.datatableBD(sQuery, sProv);
 
             if (drResultados.Rows.Count > 0)
             {
@@ -2159,15 +2184,17 @@ public class RecepcionOC : IRecepcionOC
         try
         {
             lstBack = Newtonsoft.Json.JsonConvert.DeserializeObject<List<clsClases.ListaBackorderOCPorRecibir>>(sListaDeFolios);
+            List<object> folios = new List<object>();
             foreach (clsClases.ListaBackorderOCPorRecibir fol in lstBack)
             {
-                sCadenaFolios += "'"+fol.FOL_OCOM+"', ";
+                sCadenaFolios += "@p" + folios.Count + ", ";
+                folios.Add(fol.FOL_OCOM);
             }
             sCadenaFolios = sCadenaFolios.Substring(0, sCadenaFolios.Length -2);
 
             sQuery = "SELECT tblOComRen.COD1_ART, DES1_ART, COD_UND, SUM(BACKORDER) FROM tblOComRen INNER JOIN tblCatArticulos ON tblOComRen.COD1_ART = tblCatArticulos.COD1_ART WHERE FOL_OCOM IN ("+ sCadenaFolios + ") AND BACKORDER > 0 GROUP BY tblOComRen.COD1_ART, DES1_ART, COD_UND;";
 
-            DataTable drResultados = db.datatableBD(sQuery);
+            DataTable drResultados = db.datatableBD(sQuery, folios.ToArray());
             if (drResultados.Rows.Count > 0)
             {
                 //por cada articulo obtener la lista de previos y sumar, extraer y restar a backorder
@@ -2175,14 +2202,14 @@ public class RecepcionOC : IRecepcionOC
                 {
                     valorBackorder = Convert.ToDecimal(drReg[3].ToString());
                     sQuery = "SELECT c.FOLIO, c.CANT_PREV, b.FEC_PREV, b.COD_ALM, c.UND_PREV FROM tblOCOMEnc as a INNER JOIN tblPrevioCompraEnc as b ON a.FOL_GRL = b.REF_OC INNER JOIN tblPrevioCompraRen as c ON b.FOLIO = c.FOLIO WHERE b.ESTATUS IN (8) AND a.FOL_OCOM IN (" + sCadenaFolios + ") AND c.CANT_PREV > 0 AND c.COD1_ART = '" + drReg["COD1_ART"].ToString() + "'";
-                    decimal eqCol1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drReg["COD_UND"].ToString() + "' AND COD1_ART = '" + drReg["COD1_ART"].ToString() + "';"));
+                    decimal eqCol1 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drReg["COD_UND"].ToString(), drReg["COD1_ART"].ToString()));
                     decimal eqCol2;
-                    DataTable drLineas = db.datatableBD(sQuery);
+                    DataTable drLineas = db.datatableBD(sQuery, folios.ToArray());
 
                     List<clsClases.ListaBackorderArticulosDetalle> lstDet = new List<clsClases.ListaBackorderArticulosDetalle>();
                     foreach (DataRow drC in drLineas.Rows)
                     {
-                        eqCol2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = '" + drC["UND_PREV"].ToString() + "' AND COD1_ART = '" + drReg["COD1_ART"].ToString() + "';"));
+                        eqCol2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drC["UND_PREV"].ToString(), drReg["COD1_ART"].ToString()));
                         valorBackorder = funcionBackCorder(valorBackorder, drReg["COD_UND"].ToString(), drReg["COD1_ART"].ToString(), drC["UND_PREV"].ToString(), Convert.ToDecimal(drC["CANT_PREV"].ToString()));
                         lstDet.Add(item: new clsClases.ListaBackorderArticulosDetalle
                         {
@@ -2224,16 +2251,16 @@ public class RecepcionOC : IRecepcionOC
     public static DataTable ConsultasBackorder_CantidadesEnPrevios(string sCodProv, string sFolio)
     {
         clsBaseDatos db = new clsBaseDatos();
-        string sQuery = "SELECT COD1_ART, UND_PREV, SUM(CANT_PREV) AS CANT_PREV FROM tblPrevioCompraEnc INNER JOIN tblPrevioCompraRen ON tblPrevioCompraRen.FOLIO = tblPrevioCompraEnc.FOLIO WHERE COD_PROV = '"+ sCodProv + "' AND ESTATUS IN (8,9,12) ";
+        string sQuery = "SELECT COD1_ART, UND_PREV, SUM(CANT_PREV) AS CANT_PREV FROM tblPrevioCompraEnc INNER JOIN tblPrevioCompraRen ON tblPrevioCompraRen.FOLIO = tblPrevioCompraEnc.FOLIO WHERE COD_PROV = @p0 AND ESTATUS IN (8,9,12) ";
         if (!sFolio.Equals(string.Empty))
         {
-            sQuery += " AND REF_OC IN ('" + sFolio + "') ";
+            sQuery += " AND REF_OC IN (@p1) ";
         }
         sQuery += "GROUP BY COD1_ART, UND_PREV HAVING (CANT_PREV) > 0;";
 
         try
         {
-            return db.datatableBD(sQuery);
+            return db.datatableBD(sQuery, sCodProv, sFolio);
         }
         catch
         {

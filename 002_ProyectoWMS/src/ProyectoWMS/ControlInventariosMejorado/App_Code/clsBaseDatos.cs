@@ -7,6 +7,7 @@ using MySql.Data.MySqlClient;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data.Common;
+using System.Text.RegularExpressions;
 
 /// <summary>
 /// Public Class para la interaccion completa de base de datos.
@@ -16,9 +17,9 @@ using System.Data.Common;
 public class clsBaseDatos
 {
     //Declaracion de conexiones a diferentes bases de datos
-    static DbConnection conexionMySQL = new OdbcConnection();
-    static MySqlConnection cxnMySQL = new MySqlConnection();
-    static SqlConnection conexionMSSQL = new SqlConnection();
+    DbConnection conexionMySQL = new OdbcConnection();
+    MySqlConnection cxnMySQL = new MySqlConnection();
+    SqlConnection conexionMSSQL = new SqlConnection();
     //Guardara la cadena de conexion a la base de datos
     public static string cxnBD = "";
 
@@ -149,15 +150,15 @@ public class clsBaseDatos
     }
 
     //***********************************************************************************
-    public bool ejecuta(string cadena)
+    public bool ejecuta(string cadena, params object[] valores)
     {
         mensaje = cadena;
         bool resultado = false;
         if (cadena.Length > 0)
         {
-            if (cxnBD.Substring(0, 4) == "Data")
+            if (cxnMySQL.ConnectionString.Length > 0)
             {
-               resultado = Guarda(cadena);
+               resultado = Guarda(cadena, valores);
             }
             else
             {
@@ -174,6 +175,7 @@ public class clsBaseDatos
                 }
 
                 cmd.CommandText = cadena;
+                parametros(cmd, valores);
                 try
                 {
                     abreConexion();
@@ -197,12 +199,12 @@ public class clsBaseDatos
         return resultado;
     }//FIN ejecuta
     //************************************************************************************
-    public DataTable datatableBD(string sentencia)
+    public DataTable datatableBD(string sentencia, params object[] valores)
     {
         DataTable lector;
-        if (cxnBD.Substring(0, 4) == "Data")
+        if (cxnMySQL.ConnectionString.Length > 0)
         {
-            lector = DatosDataTableMysql(sentencia);
+            lector = DatosDataTableMysql(sentencia, valores);
         }
         else
         {
@@ -225,6 +227,7 @@ public class clsBaseDatos
             cmd = fabrica.CreateCommand();
 
             cmd.CommandText = sentencia;
+            parametros(cmd, valores);
 
             switch (System.Configuration.ConfigurationSettings.AppSettings["DataBaseType"].ToString())
             {
@@ -245,12 +248,12 @@ public class clsBaseDatos
         return lector;
     }
     //************************************************************************************
-    public string stringValor(string sentencia)
+    public string stringValor(string sentencia, params object[] valores)
     {
         string resultado = "";
-        if (cxnBD.Substring(0, 4) == "Data")
+        if (cxnMySQL.ConnectionString.Length > 0)
         {
-            resultado = stringMy(sentencia);
+            resultado = stringMy(sentencia, valores);
         }
         else
         {
@@ -269,6 +272,7 @@ public class clsBaseDatos
             }
 
             cmd.CommandText = sentencia;
+            parametros(cmd, valores);
 
             DbDataReader lector;
 
@@ -300,7 +304,7 @@ public class clsBaseDatos
     //***********************************************************************************
 
     //***********************************************************************************
-    private DataTable DatosDataTableMysql(string sentencia)
+    private DataTable DatosDataTableMysql(string sentencia, object[] valores)
     {
         DataTable dts = new DataTable();
         try
@@ -316,6 +320,7 @@ public class clsBaseDatos
                     }
                 }
                 MySqlCommand cmd = new MySqlCommand(sentencia, conn);
+                parametros(cmd, valores);
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandTimeout = 0;
 
@@ -338,11 +343,12 @@ public class clsBaseDatos
         }
         catch (Exception ex)
         {
+            throw;
         }
         return (dts);
     }
     //***********************************************************************************
-    private string stringMy(string sentencia)
+    private string stringMy(string sentencia, object[] valores)
     {
 
         string lector = "";
@@ -359,6 +365,7 @@ public class clsBaseDatos
                     }
                 }
                 MySqlCommand cmd = new MySqlCommand(sentencia, conn);
+                parametros(cmd, valores);
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandTimeout = 0;
 
@@ -386,7 +393,7 @@ public class clsBaseDatos
         return (lector);
     }
     //***********************************************************************************
-    private bool Guarda(string sentencia)
+    private bool Guarda(string sentencia, object[] valores)
     {
         bool resul = false;
         try
@@ -402,6 +409,7 @@ public class clsBaseDatos
                     }
                 }
                 MySqlCommand cmd = new MySqlCommand(sentencia, conn);
+                parametros(cmd, valores);
                 cmd.CommandType = CommandType.Text;
 
                 MySqlDataReader dr = cmd.ExecuteReader();
@@ -426,5 +434,26 @@ public class clsBaseDatos
         }
         return (resul);
 
+    }
+    //***********************************************************************************
+    /// <summary>
+    /// Agrega los valores como parametros @p0, @p1, ... de la sentencia del comando;
+    /// en ODBC los marcadores son ? y los valores van en el orden en que aparecen
+    /// </summary>
+    private static void parametros(DbCommand cmd, object[] valores)
+    {
+        bool odbc = cmd is OdbcCommand;
+        MatchCollection marcas = Regex.Matches(cmd.CommandText, @"@p(\d+)");
+        for (int i = 0; i < (odbc ? marcas.Count : valores.Length); i++)
+        {
+            DbParameter parametro = cmd.CreateParameter();
+            parametro.ParameterName = "@p" + i;
+            parametro.Value = valores[odbc ? int.Parse(marcas[i].Groups[1].Value) : i] ?? "";
+            cmd.Parameters.Add(parametro);
+        }
+        if (odbc)
+        {
+            cmd.CommandText = Regex.Replace(cmd.CommandText, @"@p\d+", "?");
+        }
     }
 }//FIN clsbDatos
