@@ -3,7 +3,7 @@
 # de la cadena connStringMySQL del App.config dado (por omision el del servicio) con schema.sql.
 set -e
 cd "$(dirname "$0")"
-CONF=${1:-002_ProyectoWMS/src/api/App.config}
+CONF=${1:-RecepcionOC/App.config}
 DIR=$PWD/.mariadb
 CNF=$DIR/my.cnf
 valor() { sed -n "s/.*connStringMySQL.*$1=\([^;]*\);.*/\1/p" "$CONF"; }
@@ -38,4 +38,4 @@ CREATE DATABASE IF NOT EXISTS $DB;
 CREATE USER IF NOT EXISTS '$USR'@'localhost' IDENTIFIED BY '$PASS';
 GRANT ALL ON $DB.* TO '$USR'@'localhost';
 SQL
-mariadb --defaults-file="$CNF" -uroot "$DB" < 002_ProyectoWMS/src/api/schema.sql
+mariadb --defaults-file="$CNF" -uroot "$DB" < RecepcionOC/schema.sql
