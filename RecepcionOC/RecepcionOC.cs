@@ -122,7 +122,7 @@ public class RecepcionOC : IRecepcionOC
                                 unidad1.equivalencia = db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND COD_UND = @p1;", drAO["COD1_ART"].ToString(), drAO["COD_UND"].ToString());
 
                                 CantidadPreviEnUnidadInventario = Convert.ToDecimal(iCantidadPrevio);
-                                CanBack = funcionBackCorder(Convert.ToDecimal(drAO["BACKORDER"].ToString()), unidad1.cod_und, drAO["COD1_ART"].ToString(), iUnidadPrevio, Convert.ToDecimal(iCantidadPrevio));
+                                CanBack = funcionBackorder(Convert.ToDecimal(drAO["BACKORDER"].ToString()), unidad1.cod_und, drAO["COD1_ART"].ToString(), iUnidadPrevio, Convert.ToDecimal(iCantidadPrevio));
                                 ListaDetalles.Add(item: new clsProveedores.clsListaOCDetalle
                                 {
                                     COD1_ART = drAO["COD1_ART"].ToString(),
@@ -739,10 +739,9 @@ public class RecepcionOC : IRecepcionOC
                         }
                         else
                         {
-                            decimal vara1 = cantBase3 + cantBase2;
-                            decimal vara2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drSD["UND_OC"].ToString(), articulos.COD1_ART));
-                            decimal vara3 = vara1 / vara2;
-                            SQuery_CantPrev = vara3.ToString();
+                            decimal cantidadBase = cantBase3 + cantBase2;
+                            decimal equivalenciaOC = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drSD["UND_OC"].ToString(), articulos.COD1_ART));
+                            SQuery_CantPrev = (cantidadBase / equivalenciaOC).ToString();
                         }
                         sQuery = "UPDATE tblPrevioCompraRen SET " + SQuery_UndPREV + " CANT_PREV = @p0,  COSTO_PREV = COSTO_OC  WHERE FOLIO=@p1 AND COD1_ART=@p2;";
                         valores = new object[] { SQuery_CantPrev, articulos.FOLIO, articulos.COD1_ART };
@@ -1206,13 +1205,13 @@ public class RecepcionOC : IRecepcionOC
         }
     }
 
-    private decimal funcionBackCorder(decimal backCorder, string COD_UND_BO, string COD1_ART, string UND_PREV, decimal CANT_PREV)
+    private decimal funcionBackorder(decimal backorder, string COD_UND_BO, string COD1_ART, string UND_PREV, decimal CANT_PREV)
     {
         decimal respuesta = 0;
         clsBaseDatos db = new clsBaseDatos();
 
         decimal eqIngresa = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", COD_UND_BO, COD1_ART));
-        decimal resp1 = backCorder * eqIngresa;
+        decimal resp1 = backorder * eqIngresa;
 
         decimal sqEquiv = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", UND_PREV, COD1_ART));
         decimal resp2 = CANT_PREV * sqEquiv;
@@ -1277,9 +1276,9 @@ public class RecepcionOC : IRecepcionOC
             {
                 if (drLinea["UND_PREV"].ToString() == articulos.UND_PREV)
                 {
-                    decimal cantPrevronca = Convert.ToDecimal(drLinea["CANT_PREV"].ToString()) - Convert.ToDecimal(articulos.CANT_PREV);
+                    decimal cantidadRestante = Convert.ToDecimal(drLinea["CANT_PREV"].ToString()) - Convert.ToDecimal(articulos.CANT_PREV);
                     sQuery = "UPDATE tblPrevioCompraRen SET CANT_PREV = @p0 WHERE FOLIO = @p1 AND  COD1_ART = @p2";
-                    db.ejecuta(sQuery, cantPrevronca, articulos.FOLIO, articulos.COD1_ART);
+                    db.ejecuta(sQuery, cantidadRestante, articulos.FOLIO, articulos.COD1_ART);
                 }
             }
         }
@@ -1459,7 +1458,7 @@ public class RecepcionOC : IRecepcionOC
         return sSucursal + sTipo + sFolio;
     }
 
-    private static byte[] Encrypt(byte[] data, string keyRSA)
+    private static byte[] Encrypt(byte[] data, string clave)
     {
         byte[] Result;
         try
@@ -1473,7 +1472,7 @@ public class RecepcionOC : IRecepcionOC
             int x;
             {
                 TripleDES rndAlg = TripleDES.Create();
-                pwdBytes = hashing.ComputeHash(Encoding.ASCII.GetBytes(keyRSA));
+                pwdBytes = hashing.ComputeHash(Encoding.ASCII.GetBytes(clave));
                 hashing.Clear();
                 byte[] pPasswordKey = new byte[rndAlg.KeySize / 8];
                 for (Z = 0; Z < rndAlg.KeySize / 8; Z++)
@@ -1533,8 +1532,8 @@ public class RecepcionOC : IRecepcionOC
 
         //Obtener Articulos que tengan una sola unidad de medida en tblOComRen
         Query = "SELECT COD1_ART FROM tblOComRen WHERE FOL_OCOM = @p0 GROUP BY COD1_ART HAVING COUNT(DISTINCT COD_UND) = 1";
-        drUsuario = db.datatableBD(Query, sOC);
-        foreach (DataRow dr in drUsuario.Rows)
+        DataTable dtArticulos = db.datatableBD(Query, sOC);
+        foreach (DataRow dr in dtArticulos.Rows)
         {
             Query = "SELECT tblOComRen.COD1_ART, tblUndCosPreArt.COD_UND AS COD_UNDART, tblOComRen.COD_UND, SUM(tblOComRen.CAN_ART * tblUndCosPreArt.EQV_UND) AS CAN_ART, tblOComRen.COS_COM, tblOComRen.COD_UND AS UND_PREV, 0 AS CANT_PREV, tblOComRen.COS_COM AS COSTO_PREV FROM tblOComRen JOIN tblUndCosPreArt ON tblOComRen.COD1_ART = tblUndCosPreArt.COD1_ART WHERE FOL_OCOM = @p0 AND tblOComRen.COD1_ART = @p1 AND tblUndCosPreArt.EQV_UND = 1 GROUP BY tblOComRen.COD1_ART;";
             DataTable drSD = db.datatableBD(Query, sOC, dr["COD1_ART"]);
@@ -1559,8 +1558,8 @@ public class RecepcionOC : IRecepcionOC
         }
         //Obtener Articulos que tengan diferentes unidades de medida
         Query = "SELECT COD1_ART FROM tblOComRen WHERE FOL_OCOM = @p0 GROUP BY COD1_ART HAVING COUNT(DISTINCT COD_UND) > 1";
-        drUsuario = db.datatableBD(Query, sOC);
-        foreach (DataRow dr in drUsuario.Rows)
+        dtArticulos = db.datatableBD(Query, sOC);
+        foreach (DataRow dr in dtArticulos.Rows)
         {
             Query = "SELECT tblOComRen.COD1_ART, tblUndCosPreArt.COD_UND AS COD_UNDART, tblUndCosPreArt.COD_UND AS COD_UND, SUM(tblOComRen.CAN_ART * tblUndCosPreArt.EQV_UND) AS CAN_ART, 0 AS COS_COM, tblUndCosPreArt.COD_UND AS UND_PREV, 0 AS CANT_PREV, 0 AS COSTO_PREV FROM tblOComRen JOIN tblUndCosPreArt ON tblOComRen.COD1_ART = tblUndCosPreArt.COD1_ART AND tblOComRen.COD_UND = tblUndCosPreArt.COD_UND WHERE tblOComRen.FOL_OCOM = @p0 AND tblUndCosPreArt.COD1_ART = @p1GROUP BY tblOComRen.COD1_ART;";
             DataTable drSD = db.datatableBD(Query, sOC, dr["COD1_ART"]);
@@ -1590,10 +1589,10 @@ public class RecepcionOC : IRecepcionOC
     {
         clsBaseDatos db = new clsBaseDatos();
         string Query = "SELECT FOLIO FROM tblPrevioCompraEnc WHERE REF_OC = @p0 AND COD_PROV = @p1 AND COD_ALM = @p2;";
-        DataTable drUsuario = db.datatableBD(Query, sOC, sProv, sAlm);
-        if (!drUsuario.Rows.Count.Equals(0))
+        DataTable dtFolio = db.datatableBD(Query, sOC, sProv, sAlm);
+        if (!dtFolio.Rows.Count.Equals(0))
         {
-            return drUsuario.Rows[0][0].ToString();
+            return dtFolio.Rows[0][0].ToString();
         }
         return string.Empty;
     }
@@ -2210,7 +2209,7 @@ public class RecepcionOC : IRecepcionOC
                     foreach (DataRow drC in drLineas.Rows)
                     {
                         eqCol2 = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drC["UND_PREV"].ToString(), drReg["COD1_ART"].ToString()));
-                        valorBackorder = funcionBackCorder(valorBackorder, drReg["COD_UND"].ToString(), drReg["COD1_ART"].ToString(), drC["UND_PREV"].ToString(), Convert.ToDecimal(drC["CANT_PREV"].ToString()));
+                        valorBackorder = funcionBackorder(valorBackorder, drReg["COD_UND"].ToString(), drReg["COD1_ART"].ToString(), drC["UND_PREV"].ToString(), Convert.ToDecimal(drC["CANT_PREV"].ToString()));
                         lstDet.Add(item: new clsClases.ListaBackorderArticulosDetalle
                         {
                             FOLIO = drC["FOLIO"].ToString(),
