@@ -141,7 +141,7 @@ public class RecepcionOC : IRecepcionOC
 
                                 decimal valor = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", drAO["COD_UND"].ToString(), drAO["COD1_ART"].ToString()));
 
-                                CanBack = 1 * Convert.ToDecimal(drAO["CAN_ART"].ToString());
+                                CanBack = Convert.ToDecimal(drAO["CAN_ART"].ToString());
                                 CanBack = CanBack - CantidadPreviEnUnidadInventario;
                                 ListaDetalles.Add(item: new clsProveedores.clsListaOCDetalle
                                 {
@@ -727,15 +727,13 @@ public class RecepcionOC : IRecepcionOC
                             //buscar con setfull unidad
                             SQuery_UndPREV = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1", articulos.COD1_ART);
                             SQuery_UndPREV = " UND_PREV = '" + SQuery_UndPREV + "', ";
-                            decimal iCantPrev = cantBase3 + cantBase2;
-                            SQuery_CantPrev = iCantPrev.ToString();
+                            SQuery_CantPrev = (cantBase3 + cantBase2).ToString();
                         }
                         else if (drSD["UND_PREV"].ToString() != articulos.UND_PREV)
                         {
                             SQuery_UndPREV = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1", articulos.COD1_ART);
                             SQuery_UndPREV = " UND_PREV = '" + SQuery_UndPREV + "', ";
-                            decimal iCantPrev = cantBase3 + cantBase2;
-                            SQuery_CantPrev = iCantPrev.ToString();
+                            SQuery_CantPrev = (cantBase3 + cantBase2).ToString();
                         }
                         else
                         {
@@ -772,7 +770,7 @@ public class RecepcionOC : IRecepcionOC
 
                     if (drSD["UND_PREV"].ToString() == articulos.UND_PREV)
                     {
-                        decimal cantidad = Convert.ToDecimal(Convert.ToDecimal(drSD["CANT_PREV"].ToString()) + Convert.ToDecimal(articulos.CANT_PREV));
+                        decimal cantidad = Convert.ToDecimal(drSD["CANT_PREV"].ToString()) + Convert.ToDecimal(articulos.CANT_PREV);
                         string iCant = cantidad.ToString();
                         sQuery = "UPDATE tblPrevioCompraRen SET  UND_PREV = @p0,  CANT_PREV = @p1,  COSTO_PREV = @p2  WHERE FOLIO=@p3 AND COD1_ART=@p4;";
                         valores = new object[] { articulos.UND_PREV, iCant, vaCosPreArt, articulos.FOLIO, articulos.COD1_ART };
@@ -996,8 +994,6 @@ public class RecepcionOC : IRecepcionOC
                     OCCOS_COM = dr["COS_COM"].ToString();
                 }
 
-                string sUnidadSet = "";
-                string inCantidad = "";
                 if (db.stringValor("SELECT COUNT(*) FROM tblPrevioCompraRen WHERE FOLIO=@p0 AND COD1_ART=@p1;", Folio, art.COD1_ART) == "0")
                 {
                     if (db.stringValor("SELECT COUNT(*) FROM tblOCOMRen WHERE FOL_OCOM = @p0 AND COD1_ART = @p1; ", artInicial.REF_DOC, art.COD1_ART) != "0")
@@ -1121,7 +1117,7 @@ public class RecepcionOC : IRecepcionOC
                 if (JSON_UND_PREV != UND_PREV)
                 {
                     datos.UND_PREV = sUnidadSet;
-                    datos.CANT_PREV = (Convert.ToDecimal(cantLocJSONCant) + Convert.ToDecimal(cant1)).ToString();
+                    datos.CANT_PREV = (cantLocJSONCant + cant1).ToString();
                 }
                 else
                 {
@@ -1207,7 +1203,6 @@ public class RecepcionOC : IRecepcionOC
 
     private decimal funcionBackorder(decimal backorder, string COD_UND_BO, string COD1_ART, string UND_PREV, decimal CANT_PREV)
     {
-        decimal respuesta = 0;
         clsBaseDatos db = new clsBaseDatos();
 
         decimal eqIngresa = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", COD_UND_BO, COD1_ART));
@@ -1216,9 +1211,7 @@ public class RecepcionOC : IRecepcionOC
         decimal sqEquiv = Convert.ToDecimal(db.stringValor("SELECT EQV_UND FROM tblUndCosPreArt WHERE COD_UND = @p0 AND COD1_ART = @p1;", UND_PREV, COD1_ART));
         decimal resp2 = CANT_PREV * sqEquiv;
 
-        respuesta = (resp1 - resp2) / eqIngresa;
-
-        return respuesta;
+        return (resp1 - resp2) / eqIngresa;
     }
 
     public string ValidaSerial(string Json)
@@ -1464,30 +1457,23 @@ public class RecepcionOC : IRecepcionOC
         try
         {
             SHA512Managed hashing = new SHA512Managed();
-            byte[] pwdBytes = null;
-            CryptoStream cs = null;
             byte[] vi = new Byte[8];
-            byte[] clearBytes = data;
-            int Z;
-            int x;
-            {
-                TripleDES rndAlg = TripleDES.Create();
-                pwdBytes = hashing.ComputeHash(Encoding.ASCII.GetBytes(clave));
-                hashing.Clear();
-                byte[] pPasswordKey = new byte[rndAlg.KeySize / 8];
-                for (Z = 0; Z < rndAlg.KeySize / 8; Z++)
-                    pPasswordKey[Z] = pwdBytes[Z];
-                for (x = 0; x < 8; x++)
-                    vi[x] = pwdBytes[x + 1];
-                rndAlg.Key = pPasswordKey;
-                rndAlg.IV = vi;
-                MemoryStream ms = new MemoryStream();
-                cs = new CryptoStream(ms, rndAlg.CreateEncryptor(), CryptoStreamMode.Write);
-                cs.Write(clearBytes, 0, clearBytes.Length);
-                cs.FlushFinalBlock();
-                cs.Close();
-                Result = ms.ToArray();
-            }
+            TripleDES rndAlg = TripleDES.Create();
+            byte[] pwdBytes = hashing.ComputeHash(Encoding.ASCII.GetBytes(clave));
+            hashing.Clear();
+            byte[] pPasswordKey = new byte[rndAlg.KeySize / 8];
+            for (int Z = 0; Z < rndAlg.KeySize / 8; Z++)
+                pPasswordKey[Z] = pwdBytes[Z];
+            for (int x = 0; x < 8; x++)
+                vi[x] = pwdBytes[x + 1];
+            rndAlg.Key = pPasswordKey;
+            rndAlg.IV = vi;
+            MemoryStream ms = new MemoryStream();
+            CryptoStream cs = new CryptoStream(ms, rndAlg.CreateEncryptor(), CryptoStreamMode.Write);
+            cs.Write(data, 0, data.Length);
+            cs.FlushFinalBlock();
+            cs.Close();
+            Result = ms.ToArray();
         }
         catch (Exception)
         {
@@ -1498,15 +1484,12 @@ public class RecepcionOC : IRecepcionOC
 
     private static byte[] Encrypt(string data)
     {
-        byte[] Result = Encrypt(Encoding.UTF8.GetBytes(data), "CLAVE_CIFRADO_PLACEHOLDER");
-        return Result;
+        return Encrypt(Encoding.UTF8.GetBytes(data), "CLAVE_CIFRADO_PLACEHOLDER");
     }
 
     private string Base64Encode(string str)
     {
-        string funcResult = null;
-        funcResult = Convert.ToBase64String(Encrypt(str));
-        return funcResult;
+        return Convert.ToBase64String(Encrypt(str));
     }
 
     public bool GenerarPrevioDeRecepcion(string sOC, string sProv, string sAlm, string sUsr, string deviceID)
@@ -1673,7 +1656,6 @@ public class RecepcionOC : IRecepcionOC
             if (d.Rows.Count > 0)
             {
                 cod_art1 = d.Rows[0]["COD1_ART"].ToString();
-                string equivalencia = d.Rows[0]["EQV_UND"].ToString();
                 cod_und = d.Rows[0]["COD_UND"].ToString();
                 dt = db.datatableBD("SELECT * FROM tblCatArticulos WHERE COD1_ART = @p0", cod_art1);
             }
@@ -1689,11 +1671,9 @@ public class RecepcionOC : IRecepcionOC
                     }
                 }
 
+                if (dt.Rows.Count > 0)
                 {
-                    if (dt.Rows.Count > 0)
-                    {
-                        cod_und = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1;", dt.Rows[0]["COD1_ART"].ToString());
-                    }
+                    cod_und = db.stringValor("SELECT COD_UND FROM tblUndCosPreArt WHERE COD1_ART = @p0 AND EQV_UND = 1;", dt.Rows[0]["COD1_ART"].ToString());
                 }
             }
         }
@@ -1793,7 +1773,6 @@ public class RecepcionOC : IRecepcionOC
                 else if (Convert.ToInt32(dt.Rows[0]["ESTATUS"].ToString()) != 9)
                 {
                     password2 = Base64Encode(password);
-                    System.IO.StringWriter plainTextWriter = new System.IO.StringWriter();
                     if (dt.Rows[0]["PASS1_USU"].ToString() != password2)
                     {
                         estatus = 2;
@@ -1877,13 +1856,12 @@ public class RecepcionOC : IRecepcionOC
         string sQuery = "";
         string sMensaje = "";
         int iError = 0;
-        string dateFilterL = dateFilter;
 
         sQuery = "SELECT DISTINCT REF_OC FROM tblPrevioCompraEnc WHERE  ESTATUS = 8 AND  (FEC_REC = @p0 OR FEC_PREV = @p1) AND COD_PROV = @p2;";
         
         try
         {
-            DataTable drResultados = db.datatableBD(sQuery, dateFilterL, dateFilterL, sProv);
+            DataTable drResultados = db.datatableBD(sQuery, dateFilter, dateFilter, sProv);
             if (drResultados.Rows.Count > 0)
             {
                 foreach(DataRow dr in drResultados.Rows)
@@ -1921,7 +1899,6 @@ public class RecepcionOC : IRecepcionOC
         string sQuery = "";
         string sMensaje = "";
         int iError = 0;
-        string dateFilterL = dateFilter;
 
         if (sFolioOC.Length > 0)
         { 
@@ -1934,7 +1911,7 @@ public class RecepcionOC : IRecepcionOC
 
         try
         {
-            DataTable drResultados = db.datatableBD(sQuery, sFolioOC, sProv, dateFilterL);
+            DataTable drResultados = db.datatableBD(sQuery, sFolioOC, sProv, dateFilter);
 
             if (drResultados.Rows.Count > 0)
             {
@@ -2027,12 +2004,11 @@ public class RecepcionOC : IRecepcionOC
         string sQuery = "";
         string sMensaje = "";
         int iError = 0;
-        string dateFilterL = dateFilter;
 
         sQuery = "SELECT FOLIO FROM tblPrevioCompraEnc WHERE ESTATUS = 8 AND  (FEC_REC = @p0 OR FEC_PREV = @p1) AND COD_PROV = @p2;";
         try
         {
-            DataTable drResultados = db.datatableBD(sQuery, dateFilterL, dateFilterL, sProv);
+            DataTable drResultados = db.datatableBD(sQuery, dateFilter, dateFilter, sProv);
 
             if (drResultados.Rows.Count > 0)
             {
@@ -2182,7 +2158,7 @@ public class RecepcionOC : IRecepcionOC
         
         try
         {
-            lstBack = Newtonsoft.Json.JsonConvert.DeserializeObject<List<clsClases.ListaBackorderOCPorRecibir>>(sListaDeFolios);
+            lstBack = JsonConvert.DeserializeObject<List<clsClases.ListaBackorderOCPorRecibir>>(sListaDeFolios);
             List<object> folios = new List<object>();
             foreach (clsClases.ListaBackorderOCPorRecibir fol in lstBack)
             {
