@@ -66,16 +66,13 @@ public class clsBaseDatos
 
     public void ConexionBD(string conexion)
     {
-        string conexstr = conexion;
-        conexionMySQL = null;
-        DbProviderFactory fabrica = null;
-        fabrica = DbProviderFactories.GetFactory("System.Data.Odbc");
+        DbProviderFactory fabrica = DbProviderFactories.GetFactory("System.Data.Odbc");
         conexionMySQL = fabrica.CreateConnection();
-        conexionMySQL.ConnectionString = conexstr;
+        conexionMySQL.ConnectionString = conexion;
         try
         {
             conexionMySQL.Open();
-            sNombreBD = conexionMySQL.Database.ToString();
+            sNombreBD = conexionMySQL.Database;
             conexionMySQL.Close();
         }
         catch (Exception ex)
@@ -211,20 +208,18 @@ public class clsBaseDatos
             mensaje = sentencia;
 
             DbDataAdapter dataAdapter;
-            DbProviderFactory fabrica = null;
-            string cadenaConexion = "System.Data.";
+            string proveedor = "System.Data.";
             switch (System.Configuration.ConfigurationSettings.AppSettings["DataBaseType"].ToString())
             {
                 case "MySQL":
-                    cadenaConexion = cadenaConexion + "Odbc";
+                    proveedor = proveedor + "Odbc";
                     break;
                 case "MSSQL":
-                    cadenaConexion = cadenaConexion + "SqlClient";
+                    proveedor = proveedor + "SqlClient";
                     break;
             }
-            fabrica = DbProviderFactories.GetFactory(cadenaConexion);
-            DbCommand cmd = null;
-            cmd = fabrica.CreateCommand();
+            DbProviderFactory fabrica = DbProviderFactories.GetFactory(proveedor);
+            DbCommand cmd = fabrica.CreateCommand();
 
             cmd.CommandText = sentencia;
             parametros(cmd, valores);
@@ -456,4 +451,4 @@ public class clsBaseDatos
             cmd.CommandText = Regex.Replace(cmd.CommandText, @"@p\d+", "?");
         }
     }
-}//FIN clsbDatos
+}//FIN clsBaseDatos
